@@ -1,0 +1,55 @@
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
+using Pug.Utilities;
+using Pug.Properties;
+using Pug.UIWidgets;
+using Rhino.Geometry;
+using Rhino;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Data;
+
+namespace Pug.GUI
+{
+    /// <summary>
+    /// Steel variant of Create Stock and its default unit, since it is registered first. name()
+    /// must stay "Steel" because the switcher matches the selected unit by this name.
+    /// </summary>
+    public class CreateStockSteel_GUI : SubComponent
+    {
+        public override string name()
+        {
+            return "Steel";
+        }
+
+        public override string display_name()
+        {
+            return "Steel";
+        }
+
+        public override void registerEvaluationUnits(EvaluationUnitManager mngr)
+        {
+            EvaluationUnit unit = new EvaluationUnit(name(), 
+                display_name(), 
+                "Create Stock.", 
+                null);
+
+            unit.Icon = Resources.Plugin_Symbols_222_11;
+            mngr.RegisterUnit(unit);
+            Setup(unit);
+        }
+
+        public override void OnComponentLoaded()
+        {
+           
+        }
+
+        protected void Setup(EvaluationUnit unit)
+        {
+            unit.RegisterInputParam(new Param_Pug(), "Elements", "E", "Elements that make up the stock.", GH_ParamAccess.list);
+            unit.RegisterOutputParam(new Param_Pug(), "Stock", "S", "Stock of building elements.");
+            // An extra output not present in the bamboo variant, described as the stock's cross
+            // sections sorted by relative weight.
+            unit.RegisterOutputParam(new Param_String(), "Cross Sections", "CS", "Sorted cross sections of elements stock according to relative weights.");
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+using Grasshopper.Kernel.Expressions;
+using Grasshopper.Kernel.Special;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+
+using Pug.Material_Circularity;
+using Pug.UIWidgets;
+using Pug.Utilities;
+
+
+
+namespace Pug.GUI
+{
+    public class DefineElementSteel_GUI : Pug.UIWidgets.SubComponent
+    {
+        public override string name()
+        {
+            return "Steel";
+        }
+
+        public override string display_name()
+        {
+            return "Steel";
+        }
+
+        public override void registerEvaluationUnits(EvaluationUnitManager mngr)
+        {
+            EvaluationUnit unit = new EvaluationUnit(name(), display_name(), "Define Element.");
+            unit.Icon = Properties.Resources.Plugin_Symbols_222_12;
+            mngr.RegisterUnit(unit);
+
+            Setup(unit);
+        }
+
+        public override void OnComponentLoaded()
+        {
+        }
+
+        protected void Setup(EvaluationUnit unit)
+        {
+            unit.RegisterInputParam(new Param_String(), "Cross Ssection", "CS", "Cross Section.", GH_ParamAccess.item);
+            unit.RegisterInputParam(new Param_String(), "Material", "M", "Material.", GH_ParamAccess.item);
+            unit.RegisterInputParam(new Param_Number(), "Length", "L", "Element length.", GH_ParamAccess.item);
+            unit.RegisterInputParam(new Param_Number(), "Weight", "W", "Relative weights to sort the cross sections, such as kgCO2/m or kg/m.", GH_ParamAccess.item);
+            unit.Inputs[3].Parameter.Optional = true;
+
+            unit.RegisterOutputParam(new Param_Pug(), "Element", "E", "Steel element.");
+        }
+    }
+}

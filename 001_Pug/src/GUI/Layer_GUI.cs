@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+
+using Pug.UIWidgets;
+
+namespace Pug.GUI
+{
+    public class Layer_GUI : GH_SwitcherComponent
+    {
+        public override string UnitMenuName
+        {
+            get { return "Type of Component"; }
+        }
+
+        protected override string DefaultEvaluationUnit => subcomponents_[0].name();
+
+        List<UIWidgets.SubComponent> subcomponents_ = new List<UIWidgets.SubComponent>();
+
+        public Layer_GUI() : base("Keras Layer", "Keras Layer",
+                "Construct a layer for a neural network.",
+                "Pug", "1. Neural Networks")
+        {
+            Hidden = true;
+        }
+
+        public override IEnumerable<string> Keywords
+        {
+            get { return new string[] { "layer", "construct" }; }
+        }
+
+        protected override void RegisterInputParams(GH_InputParamManager pManager)
+        {
+        }
+
+        protected override void RegisterOutputParams(GH_OutputParamManager pManager)
+        {
+        }
+
+        protected override void RegisterEvaluationUnits(UIWidgets.EvaluationUnitManager mngr)
+        {
+            subcomponents_.Add(new LayerInput_GUI());
+            subcomponents_.Add(new LayerDense_GUI());
+            subcomponents_.Add(new LayerConv2D_GUI());
+            subcomponents_.Add(new LayerMaxPooling2D_GUI());
+            subcomponents_.Add(new LayerFlatten_GUI());
+            subcomponents_.Add(new LayerDropout_GUI());
+            subcomponents_.Add(new LayerLeakyReLU_GUI());
+            subcomponents_.Add(new LayerReshape_GUI());
+            subcomponents_.Add(new LayerBatchNormalization_GUI());
+            subcomponents_.Add(new LayerUpSampling2D_GUI());
+
+            foreach (var c in subcomponents_)
+            {
+                c.registerEvaluationUnits(mngr);
+            }
+        }
+
+        protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
+        {
+            if (unit != null)
+            {
+                foreach (UIWidgets.SubComponent c in subcomponents_)
+                {
+                    if (unit.Name.Equals(c.name()))
+                    {
+                        string runtime_message; GH_RuntimeMessageLevel runtime_level;
+                        c.SolveInstance(DA, out runtime_message, out runtime_level);
+                        if (runtime_message != "")
+                        {
+                            AddRuntimeMessage(runtime_level, runtime_message + "It may cause errors.");
+                        }
+                        return;
+                    }
+                }
+
+                throw new Exception("Invalid sub-component");
+            }
+        }
+
+        public override GH_Exposure Exposure { get { return GH_Exposure.secondary; } }
+
+        protected override System.Drawing.Bitmap Icon => Properties.Resources.Keras_Layer;
+
+        public override Guid ComponentGuid
+        {
+            get { return new Guid("a3918176-7169-4f91-8f3d-25863febd09d"); }
+        }
+    }
+}

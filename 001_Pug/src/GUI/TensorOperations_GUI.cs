@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+using Pug.Neural_Networks;
+using Pug.UIWidgets;
+using Pug.Utilities;
+
+namespace Pug.GUI
+{
+    public class TensorOperations_GUI : GH_SwitcherComponent
+  {
+        public TensorOperations_GUI()
+          : base("Tensor Operations", "Operations","Operate with tensors.", "Pug","1. Neural Networks")
+        {
+            Hidden = true;
+
+        }
+
+        public override IEnumerable<string> Keywords => new string[] { "tensor", "construct" };
+
+        protected override void RegisterInputParams(GH_InputParamManager pManager)
+        {
+
+        }
+
+        protected override void RegisterOutputParams(GH_OutputParamManager pManager)
+        {
+        }
+
+        public override string UnitMenuName => "Type of Component";
+
+        protected override string DefaultEvaluationUnit => subcomponents_[0].name();
+
+        private List<SubComponent> subcomponents_ = new List<SubComponent>();
+        protected override void RegisterEvaluationUnits(EvaluationUnitManager mngr)
+        {
+            subcomponents_.Add(new TensorOperationsAddition_GUI());
+            subcomponents_.Add(new TensorOperationsSubstraction_GUI());
+            subcomponents_.Add(new TensorOperationsMultiplication_GUI());
+            subcomponents_.Add(new TensorOperationsDivision_GUI());
+
+            foreach (SubComponent subcomp in subcomponents_)
+            {
+                subcomp.registerEvaluationUnits(mngr);
+            }
+        }
+
+
+        protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
+        {
+            if (unit != null)
+            {
+                foreach (SubComponent subcomp in subcomponents_)
+                {
+                    if (unit.Name.Equals(subcomp.name()))
+                    {
+                        subcomp.SolveInstance(DA, out string msg, out GH_RuntimeMessageLevel level);
+                        if (msg != "")
+                        {
+                            AddRuntimeMessage(level, msg + "It may cause errors.");
+                        }
+                        return;
+                    }
+                }
+                throw new Exception("Invalid sub-component");
+            }
+        }
+
+        public override GH_Exposure Exposure => GH_Exposure.primary;
+
+        public override Guid ComponentGuid
+        {
+            get { return new Guid("18ce2bdc-0bc1-4f21-a502-89dd017cb669"); }
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+using Grasshopper.Kernel.Expressions;
+using Grasshopper.Kernel.Special;
+using Grasshopper.Kernel.Parameters;
+using Grasshopper.Kernel.Types;
+
+using Pug.Material_Circularity;
+using Pug.UIWidgets;
+using Pug.Utilities;
+
+namespace Pug.GUI
+{
+    public class ValidElementsBamboo_GUI : Pug.UIWidgets.SubComponent
+    {
+        public override string name()
+        {
+            return "Bamboo";
+        }
+
+        public override string display_name()
+        {
+            return "Bamboo";
+        }
+
+        public override void registerEvaluationUnits(EvaluationUnitManager mngr)
+        {
+            EvaluationUnit unit = new EvaluationUnit(name(), display_name(), "Valid Elements.");
+            unit.Icon = Properties.Resources.Plugin_Symbols_222_13;
+            mngr.RegisterUnit(unit);
+
+            Setup(unit);
+        }
+
+        public override void OnComponentLoaded()
+        {
+        }
+
+        protected void Setup(EvaluationUnit unit)
+        {
+            unit.RegisterInputParam(new Param_Pug(), "Stock", "S", "Stock of building elements.", GH_ParamAccess.item);
+            unit.RegisterInputParam(new Param_Integer(), "s", "s", "s", GH_ParamAccess.list);
+            unit.RegisterInputParam(new Param_Integer(), "s0", "s0", "s0", GH_ParamAccess.list);
+            unit.RegisterInputParam(new Param_Integer(), "s1", "s1", "s1", GH_ParamAccess.list);
+
+            unit.RegisterOutputParam(new Param_Integer(), "Elements", "N", "Possible bamboo elements.");
+            unit.RegisterOutputParam(new Param_Pug(), "Member", "M", "Bamboo member.");
+        }
+    }
+}
