@@ -1,21 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Grasshopper;
-using Grasshopper.GUI;
-using Grasshopper.GUI.Canvas;
-using Grasshopper.GUI.Canvas.Interaction;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
-using Grasshopper.GUI.Gradient;
 using Grasshopper.Kernel.Data;
-using Grasshopper.Kernel.Parameters.Hints;
 using Grasshopper.Kernel.Types;
-using Grasshopper.Kernel.Undo;
-using Grasshopper.Kernel.Undo.Actions;
-using Grasshopper.Plugin;
-using Grasshopper.Utility;
-using Grasshopper.GUI.HTML;
 
 namespace Pug.UIWidgets
 {

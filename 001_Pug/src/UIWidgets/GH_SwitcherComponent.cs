@@ -1,0 +1,81 @@
+using System.Linq;
+using System.Windows.Forms;
+using Grasshopper.Kernel;
+
+namespace Pug.UIWidgets
+{
+    /// <summary>
+    /// A component with several evaluation units, one active at a time. The active unit's inputs
+    /// and outputs follow the component's own in Params, so data-access indices run on from them;
+    /// the context menu switches between the units.
+    /// </summary>
+    public abstract class GH_SwitcherComponent : GH_Component
+    {
+        readonly int own_inputs;
+        readonly int own_outputs;
+
+        protected GH_SwitcherComponent(string name, string nickname, string description, string category, string subCategory)
+            : base(name, nickname, description, category, subCategory)
+        {
+            own_inputs = Params.Input.Count;
+            own_outputs = Params.Output.Count;
+            EvaluationUnits = new EvaluationUnitManager(this);
+            RegisterEvaluationUnits(EvaluationUnits);
+            SwitchUnit(DefaultEvaluationUnit ?? EvaluationUnits.Units.First().Name);
+        }
+
+        /// <summary>
+        /// Title of the context-menu entry that lists the units.
+        /// </summary>
+        public virtual string UnitMenuName => "Evaluation Units";
+
+        /// <summary>
+        /// Name of the unit that is active when the component is created; null means the first one.
+        /// </summary>
+        protected virtual string DefaultEvaluationUnit => null;
+
+        public EvaluationUnitManager EvaluationUnits { get; }
+
+        public EvaluationUnit ActiveUnit { get; private set; }
+
+        protected abstract void RegisterEvaluationUnits(EvaluationUnitManager mngr);
+
+        protected abstract void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit);
+
+        protected override void SolveInstance(IGH_DataAccess DA)
+        {
+            SolveInstance(DA, ActiveUnit);
+        }
+
+        /// <summary>
+        /// Makes the named unit active: its params replace those of the previous unit.
+        /// </summary>
+        public void SwitchUnit(string unitName)
+        {
+            EvaluationUnit unit = EvaluationUnits.Units.First(u => u.Name == unitName);
+            Params.Input.RemoveRange(own_inputs, Params.Input.Count - own_inputs);
+            Params.Output.RemoveRange(own_outputs, Params.Output.Count - own_outputs);
+            Params.Input.AddRange(unit.Inputs.Select(plug => plug.Parameter));
+            Params.Output.AddRange(unit.Outputs.Select(plug => plug.Parameter));
+            ActiveUnit = unit;
+            ExpireSolution(false);
+        }
+
+        protected override void AppendAdditionalComponentMenuItems(ToolStripDropDown menu)
+        {
+            var units = new ToolStripMenuItem(UnitMenuName);
+            foreach (EvaluationUnit unit in EvaluationUnits.Units)
+            {
+                var item = new ToolStripMenuItem(unit.DisplayName, unit.Icon, (sender, e) =>
+                {
+                    SwitchUnit(unit.Name);
+                    ExpireSolution(true);
+                });
+                item.Checked = unit == ActiveUnit;
+                item.ToolTipText = unit.Description;
+                units.DropDownItems.Add(item);
+            }
+            menu.Items.Add(units);
+        }
+    }
+}

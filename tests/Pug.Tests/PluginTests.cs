@@ -1,0 +1,63 @@
+using System.Diagnostics;
+using System.Linq;
+using Grasshopper;
+using Grasshopper.Kernel;
+using Pug.GUI;
+using Xunit;
+
+namespace Pug.Tests
+{
+    public class PluginTests
+    {
+        [Fact]
+        public void Plugin_loads_and_every_component_constructs_with_its_icon()
+        {
+            GH_AssemblyInfo info = Instances.ComponentServer.LoadGHA(typeof(Pug).Assembly.Location);
+
+            Assert.Equal("Pug", info.Name);
+            Assert.Equal("1.2.1", info.AssemblyVersion);
+            Assert.NotNull(info.Icon);
+            Assert.Equal(typeof(Pug).Assembly.Location, Instances.ComponentServer.FindAssembly(info.Id).Location);
+            Assert.NotEmpty(Instances.ComponentServer.ObjectProxies);
+            foreach (GH_ObjectProxy proxy in Instances.ComponentServer.ObjectProxies)
+            {
+                GH_Component component = proxy.CreateInstance();
+                Assert.Equal("Pug", component.Category);
+                // The hidden Keras test component has no icon of its own.
+                if (proxy.Type.Name != "TFPluginComponent")
+                    Assert.NotNull(component.Icon_24x24);
+            }
+        }
+
+        [Fact]
+        public void Random_number_lies_between_minimum_and_maximum()
+        {
+            var definition = new Definition();
+            var random = definition.Place(new RandomNumber_GUI());
+            Definition.Set(random, 0, 1);
+            Definition.Set(random, 1, 6);
+            Definition.Set(random, 2, 0);
+            definition.Solve();
+
+            Assert.InRange(Definition.Value<int>(random, 0), 1, 6);
+
+            Definition.Set(random, 1);
+            definition.Solve();
+            Assert.Empty(Definition.Values(random, 0));
+        }
+
+        [Fact]
+        public void Sleep_thread_waits_the_given_milliseconds()
+        {
+            var definition = new Definition();
+            var sleep = definition.Place(new SleepThread_GUI());
+            Definition.Set(sleep, 0, true);
+            Definition.Set(sleep, 1, 300);
+
+            var watch = Stopwatch.StartNew();
+            definition.Solve();
+
+            Assert.True(watch.ElapsedMilliseconds >= 300);
+        }
+    }
+}
