@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+using System.Linq;
 using Grasshopper.Kernel;
 using Pug.Utilities;
 using Pug.UIWidgets;
+using Pug.Material_Circularity;
 using Pug.Properties;
 
 namespace Pug.GUI
@@ -44,6 +47,29 @@ namespace Pug.GUI
             // Unlike the steel variant, this registers only the Stock output.
             unit.RegisterInputParam(new Param_Pug(), "Elements", "E", "Elements that make up the stock.", GH_ParamAccess.list);
             unit.RegisterOutputParam(new Param_Pug(), "Stock", "S", "Stock of building elements.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            List<GH_Pug> pugs = new List<GH_Pug>();
+            DA.GetDataList(0, pugs);
+            List<Culm> culms = pugs.Select(p => p.Value as Culm).ToList();
+            if (culms.Count == 0 || culms.Contains(null))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            // The stock holds copies, so numbering them leaves the culms received unchanged.
+            Stock_Bamboo stock = new Stock_Bamboo(culms);
+            for (int i = 0; i < stock.Culms.Count; i++)
+            {
+                stock.Culms[i].ID = i;
+            }
+            DA.SetData(0, stock);
         }
     }
 }

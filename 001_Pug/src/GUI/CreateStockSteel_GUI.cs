@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+using System.Linq;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Pug.Utilities;
 using Pug.Properties;
 using Pug.UIWidgets;
+using Pug.Material_Circularity;
 using Rhino.Geometry;
 using Rhino;
 using Grasshopper.Kernel.Parameters;
@@ -50,6 +53,31 @@ namespace Pug.GUI
             // An extra output not present in the bamboo variant, described as the stock's cross
             // sections sorted by relative weight.
             unit.RegisterOutputParam(new Param_String(), "Cross Sections", "CS", "Sorted cross sections of elements stock according to relative weights.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            List<GH_Pug> pugs = new List<GH_Pug>();
+            DA.GetDataList(0, pugs);
+            List<Element_Steel> elements = pugs.Select(p => p.Value as Element_Steel).ToList();
+            if (elements.Count == 0 || elements.Contains(null))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            Stock_Steel stock = new Stock_Steel(elements);
+            DA.SetData(0, stock);
+            if (stock.CroSecs == null)
+            {
+                msg = "A cross section has different weights. ";
+                level = GH_RuntimeMessageLevel.Warning;
+                return;
+            }
+            DA.SetDataList(1, stock.CroSecs);
         }
     }
 }

@@ -1,7 +1,6 @@
+using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
@@ -11,7 +10,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class DefineElementBamboo_GUI : Pug.UIWidgets.SubComponent
+    public class DefineElementBamboo_GUI : SubComponent
     {
         public override string name()
         {
@@ -45,6 +44,23 @@ namespace Pug.GUI
             unit.RegisterInputParam(new Param_Integer(), "nodes", "nodes", "nodes", GH_ParamAccess.list);
 
             unit.RegisterOutputParam(new Param_Pug(), "Element", "E", "Bamboo element.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            int d0 = 0, d1 = 0, t0 = 0, t1 = 0;
+            List<int> nodes = new List<int>();
+            if (!DA.GetData(0, ref d0) || !DA.GetData(1, ref d1) || !DA.GetData(2, ref t0) || !DA.GetData(3, ref t1) || !DA.GetDataList(4, nodes))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            // The stock numbers its culms, so the id is set there.
+            DA.SetData(0, new Culm(0, d0, d1, t0, t1, nodes));
         }
     }
 }

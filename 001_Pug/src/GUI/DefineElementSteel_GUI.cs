@@ -1,7 +1,5 @@
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
@@ -13,7 +11,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class DefineElementSteel_GUI : Pug.UIWidgets.SubComponent
+    public class DefineElementSteel_GUI : SubComponent
     {
         public override string name()
         {
@@ -47,6 +45,24 @@ namespace Pug.GUI
             unit.Inputs[3].Parameter.Optional = true;
 
             unit.RegisterOutputParam(new Param_Pug(), "Element", "E", "Steel element.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            string crosec = "";
+            string material = "";
+            double length = 0;
+            double weight = 0;
+            if (!DA.GetData(0, ref crosec) || !DA.GetData(1, ref material) || !DA.GetData(2, ref length) || length <= 0)
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            DA.SetData(0, DA.GetData(3, ref weight) ? new Element_Steel(material, crosec, length, weight) : new Element_Steel(material, crosec, length));
         }
     }
 }

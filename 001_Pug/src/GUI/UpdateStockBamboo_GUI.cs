@@ -1,10 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
@@ -14,7 +13,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class UpdateStockBamboo_GUI : Pug.UIWidgets.SubComponent
+    public class UpdateStockBamboo_GUI : SubComponent
     {
         public override string name()
         {
@@ -47,6 +46,56 @@ namespace Pug.GUI
 
             unit.RegisterOutputParam(new Param_Pug(), "Stock", "S", "Updated stock.");
             unit.RegisterOutputParam(new Param_Number(), "Reward", "R", "Reward for that particular action.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            GH_Pug pug = new GH_Pug();
+            List<GH_Pug> pugs = new List<GH_Pug>();
+            List<int> indices = new List<int>();
+            DA.GetDataList(1, pugs);
+            DA.GetDataList(2, indices);
+            List<Member> members = pugs.Select(p => p.Value as Member).ToList();
+            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Bamboo stock) || members.Contains(null) || members.Count != indices.Count || indices.Any(i => i < 0 || i >= stock.Culms.Count))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            Stock_Bamboo updated = Cut(stock, members, indices, out double reward);
+            if (updated == null)
+            {
+                msg = "A member does not fit its element. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+            DA.SetData(0, updated);
+            DA.SetData(1, reward);
+        }
+
+        /// <summary>
+        /// Cuts each member from the culm at its index; null when one does not fit. The stock
+        /// received is shared with other components, so the cuts go to a copy, whose culms get new
+        /// Available lists.
+        /// </summary>
+        internal static Stock_Bamboo Cut(Stock_Bamboo stock, List<Member> members, List<int> indices, out double reward)
+        {
+            Stock_Bamboo updated = new Stock_Bamboo(stock.Culms);
+            reward = 0;
+            for (int i = 0; i < indices.Count; i++)
+            {
+                Culm culm = updated.Culms[indices[i]];
+                // The best offset has the largest split, as StructureEnv.find_next_state picks.
+                var t_list = culm.Check(members[i]);
+                var solution = t_list.Count > 0 ? culm.ExtractSolution(t_list.OrderByDescending(x => x.Value).First().Key, members[i]) : null;
+                if (solution == null)
+                    return null;
+                reward += solution.Item2;
+            }
+            return updated;
         }
     }
 }

@@ -1,9 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 using Grasshopper.Kernel;
 
-using Pug.Agents;
 using Pug.Utilities;
 using Pug.UIWidgets;
 using Pug.Material_Circularity;
@@ -69,6 +69,31 @@ namespace Pug.GUI
                "Reward",
                "R",
                "Reward for that particular action.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            GH_Pug pug = new GH_Pug();
+            GH_Pug gh_member = new GH_Pug();
+            int index = 0;
+            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Bamboo stock) || !DA.GetData(1, ref gh_member) || !(gh_member.Value is Member member) || !DA.GetData(2, ref index) || index < 0 || index >= stock.Culms.Count)
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            Stock_Bamboo updated = UpdateStockBamboo_GUI.Cut(stock, new List<Member> { member }, new List<int> { index }, out double reward);
+            if (updated == null)
+            {
+                msg = "The member does not fit the element. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+            DA.SetData(0, updated);
+            DA.SetData(1, reward);
         }
         #endregion
         #endregion

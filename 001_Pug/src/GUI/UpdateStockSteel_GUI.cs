@@ -1,10 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
@@ -14,7 +13,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class UpdateStockSteel_GUI : Pug.UIWidgets.SubComponent
+    public class UpdateStockSteel_GUI : SubComponent
     {
         private readonly object Runtimemessage;
 
@@ -49,6 +48,41 @@ namespace Pug.GUI
 
             unit.RegisterOutputParam(new Param_Pug(), "Stock", "S", "Updated stock.");
             unit.RegisterOutputParam(new Param_Number(), "Reward", "R", "Reward for that particular action.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            GH_Pug pug = new GH_Pug();
+            List<double> lengths = new List<double>();
+            List<int> indices = new List<int>();
+            DA.GetDataList(1, lengths);
+            DA.GetDataList(2, indices);
+            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Steel stock) || lengths.Count != indices.Count || indices.Any(i => i < 0 || i >= stock.Elements.Count))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            // The stock received is shared with other components, so its elements are copied.
+            Stock_Steel updated = new Stock_Steel(stock.Elements.Select(e => new Element_Steel(e.Material, e.CroSec, e.InitialLength, e.RelativeWeight) { AvailableLength = e.AvailableLength }).ToList());
+            double reward = 0;
+            for (int i = 0; i < indices.Count; i++)
+            {
+                Element_Steel element = updated.Elements[indices[i]];
+                double available = element.AvailableLength;
+                if (!element.Use(lengths[i]))
+                {
+                    msg = "An element is too short for its member. ";
+                    level = GH_RuntimeMessageLevel.Error;
+                    return;
+                }
+                reward += lengths[i] / available;
+            }
+            DA.SetData(0, updated);
+            DA.SetData(1, reward);
         }
     }
 }

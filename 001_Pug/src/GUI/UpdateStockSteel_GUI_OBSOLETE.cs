@@ -51,5 +51,16 @@ namespace Pug.GUI
                                     "null."
                                     );
         }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            GH_Pug pug = new GH_Pug();
+            if (DA.GetData(0, ref pug))
+            {
+                DA.SetData(0, pug);
+            }
+        }
     }
 }

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
 using Pug.Material_Circularity;
+using Pug.UIWidgets;
 namespace Pug.GUI
 {
     public class UpdateStock_GUI : GH_SwitcherComponent
@@ -20,7 +19,7 @@ namespace Pug.GUI
 
         protected override string DefaultEvaluationUnit => subcomponents_[0].name();
 
-        List<Pug.UIWidgets.SubComponent> subcomponents_ = new List<Pug.UIWidgets.SubComponent>();
+        List<SubComponent> subcomponents_ = new List<SubComponent>();
 
         public UpdateStock_GUI() : base("Update Stock", "Update",
                 "Update stock by using a certain element for the provided structural member.",
@@ -44,7 +43,7 @@ namespace Pug.GUI
 
         }
 
-        protected override void RegisterEvaluationUnits(Pug.UIWidgets.EvaluationUnitManager mngr)
+        protected override void RegisterEvaluationUnits(EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new UpdateStockSteel_GUI());
             subcomponents_.Add(new UpdateStockBamboo_GUI());
@@ -55,11 +54,11 @@ namespace Pug.GUI
             }
         }
 
-        protected override void SolveInstance(IGH_DataAccess DA, Pug.UIWidgets.EvaluationUnit unit)
+        protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
         {
             if (unit != null)
             {
-                foreach (Pug.UIWidgets.SubComponent c in subcomponents_)
+                foreach (SubComponent c in subcomponents_)
                 {
                     if (unit.Name.Equals(c.name()))
                     {

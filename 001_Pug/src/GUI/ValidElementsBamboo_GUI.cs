@@ -1,7 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
+
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
@@ -11,7 +12,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class ValidElementsBamboo_GUI : Pug.UIWidgets.SubComponent
+    public class ValidElementsBamboo_GUI : SubComponent
     {
         public override string name()
         {
@@ -45,6 +46,30 @@ namespace Pug.GUI
 
             unit.RegisterOutputParam(new Param_Integer(), "Elements", "N", "Possible bamboo elements.");
             unit.RegisterOutputParam(new Param_Pug(), "Member", "M", "Bamboo member.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            GH_Pug pug = new GH_Pug();
+            List<int> s = new List<int>();
+            List<int> s0 = new List<int>();
+            List<int> s1 = new List<int>();
+            DA.GetDataList(1, s);
+            DA.GetDataList(2, s0);
+            DA.GetDataList(3, s1);
+            // Culm.Check needs two or more points, each with both widths.
+            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Bamboo stock) || s.Count < 2 || s0.Count != s.Count || s1.Count != s.Count)
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            Member member = new Member(0, s, s0, s1);
+            DA.SetDataList(0, Enumerable.Range(0, stock.Culms.Count).Where(i => stock.Culms[i].Check(member).Count > 0));
+            DA.SetData(1, member);
         }
     }
 }

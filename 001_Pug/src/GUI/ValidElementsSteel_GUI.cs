@@ -4,10 +4,9 @@ using System.Linq;
 
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using Grasshopper.Kernel.Expressions;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
+using Grasshopper.Kernel.Data;
 
 using Pug.Material_Circularity;
 using Pug.UIWidgets;
@@ -15,7 +14,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class ValidElementsSteel_GUI : Pug.UIWidgets.SubComponent
+    public class ValidElementsSteel_GUI : SubComponent
     {
         private readonly object Runtimemessage;
 
@@ -50,6 +49,34 @@ namespace Pug.GUI
 
             unit.RegisterOutputParam(new Param_Integer(), "Cross Sections", "CS", "Cross Sections from the material stock.");
             unit.RegisterOutputParam(new Param_Number(), "Weight", "W", "Minimum cross section index for each member.");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Blank;
+            List<Line> lines = new List<Line>();
+            List<int> crosecs = new List<int>();
+            GH_Pug pug = new GH_Pug();
+            DA.GetDataList(0, lines);
+            DA.GetDataList(1, crosecs);
+            if (!DA.GetData(2, ref pug) || !(pug.Value is Stock_Steel stock) || stock.CroSecs == null || lines.Count != crosecs.Count)
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            List<Member_Steel> members = lines.Select((line, i) => new Member_Steel(i, crosecs[i], line.Length)).ToList();
+            GH_Structure<GH_Integer> elements = new GH_Structure<GH_Integer>();
+            List<double> weights = new List<double>();
+            foreach (var solution in GenerateSolutions(members, stock))
+            {
+                elements.AppendRange(solution.Key.Select(x => new GH_Integer(x)), new GH_Path(weights.Count));
+                weights.Add(solution.Value);
+            }
+            DA.SetDataTree(0, elements);
+            DA.SetDataList(1, weights);
         }
 
         //generate possible solutions based on the viability 

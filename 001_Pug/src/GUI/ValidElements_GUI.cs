@@ -4,6 +4,7 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 
 using Pug.Material_Circularity;
+using Pug.UIWidgets;
 
 
 namespace Pug.GUI
@@ -17,7 +18,7 @@ namespace Pug.GUI
 
         protected override string DefaultEvaluationUnit => subcomponents_[0].name();
 
-        List<Pug.UIWidgets.SubComponent> subcomponents_ = new List<Pug.UIWidgets.SubComponent>();
+        List<SubComponent> subcomponents_ = new List<SubComponent>();
 
         public ValidElements_GUI() : base("Valid Elements", "Valid",
                 "Get valid elements for a certain part of the structure.",
@@ -41,7 +42,7 @@ namespace Pug.GUI
 
         }
 
-        protected override void RegisterEvaluationUnits(Pug.UIWidgets.EvaluationUnitManager mngr)
+        protected override void RegisterEvaluationUnits(EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new ValidElementsSteel_GUI());
             subcomponents_.Add(new ValidElementsBamboo_GUI());
@@ -52,11 +53,11 @@ namespace Pug.GUI
             }
         }
 
-        protected override void SolveInstance(IGH_DataAccess DA, Pug.UIWidgets.EvaluationUnit unit)
+        protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
         {
             if (unit != null)
             {
-                foreach (Pug.UIWidgets.SubComponent c in subcomponents_)
+                foreach (SubComponent c in subcomponents_)
                 {
                     if (unit.Name.Equals(c.name()))
                     {

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Grasshopper.Kernel;
@@ -37,6 +38,11 @@ namespace Pug.UIWidgets
         public EvaluationUnitManager EvaluationUnits { get; }
 
         public EvaluationUnit ActiveUnit { get; private set; }
+
+        /// <summary>
+        /// The active unit's icon, unless the component has its own.
+        /// </summary>
+        protected override Bitmap Icon => ActiveUnit?.Icon;
 
         protected abstract void RegisterEvaluationUnits(EvaluationUnitManager mngr);
 
