@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Linq;
+using System.Windows.Forms;
 using Grasshopper;
 using Grasshopper.Kernel;
 using Pug.GUI;
@@ -58,6 +59,22 @@ namespace Pug.Tests
             definition.Solve();
 
             Assert.True(watch.ElapsedMilliseconds >= 300);
+        }
+
+        [Fact]
+        public void Switcher_menu_lists_its_units_and_switching_changes_the_inputs()
+        {
+            var definition = new Definition();
+            var element = definition.Place(new DefineElement_GUI());
+            var menu = new ContextMenuStrip();
+            element.AppendMenuItems(menu);
+
+            var units = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Type of Component");
+            Assert.Equal(new[] { "Steel", "Bamboo" }, units.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+            Assert.Equal("Cross Ssection", element.Params.Input[0].Name);
+
+            units.DropDownItems[1].PerformClick();
+            Assert.Equal(new[] { "d0", "d1", "t0", "t1", "nodes" }, element.Params.Input.Select(p => p.Name));
         }
     }
 }
