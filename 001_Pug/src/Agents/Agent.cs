@@ -1,6 +1,5 @@
 using Grasshopper;
 using Pug.Neural_Networks;
-using Pug.Reinforcement_Learning.OpenAI_Gym;
 using Pug.Utilities;
 using Tensorflow.Keras.Engine;
 

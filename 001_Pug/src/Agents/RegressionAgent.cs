@@ -94,7 +94,7 @@ namespace Pug.Agents
             //Add first layers
             for (int i = 0; i < hidden_units.Count; i++)
             {
-                NeuralNetwork.Layers.Add(new Neural_Networks.DenseLayer(NeuralNetwork.Layers[i].ID, hidden_units[i], function: Tensorflow.KerasApi.keras.activations.Relu));
+                NeuralNetwork.Layers.Add(new Neural_Networks.DenseLayer(NeuralNetwork.Layers[i].ID, hidden_units[i], activation: Tensorflow.KerasApi.keras.activations.Relu));
             }
 
             //Add output layer

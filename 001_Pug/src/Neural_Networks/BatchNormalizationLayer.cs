@@ -9,7 +9,6 @@ using static Tensorflow.Binding;
 using static Tensorflow.KerasApi;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using Gym;
 using Pug.Utilities;
 
@@ -36,13 +35,13 @@ namespace Pug.Neural_Networks
             UpstreamLayers = upstream_layyers;
             id = Guid.NewGuid();
         }
-        public override Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
 
             // -1 normalizes over the last axis, which holds the channels for channels-last data.
             // 0.001f is the epsilon added to the variance.
-            return (Tensor)keras.layers.BatchNormalization(-1, Momentum, 0.001f, true, true, null, null, null,  null, true, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.BatchNormalization(-1, Momentum, 0.001f, true, true, null, null, null,  null, true, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

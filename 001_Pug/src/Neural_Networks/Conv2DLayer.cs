@@ -11,7 +11,6 @@ using Tensorflow.Keras;
 using Tensorflow.Operations.Initializers;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using System.Linq;
 using Gym;
 using Pug.Utilities;
@@ -54,7 +53,7 @@ namespace Pug.Neural_Networks
             BiasInitializer = bias_initializer;
             id = Guid.NewGuid();
         }
-        public override Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             // Looks up the parent's index in parallel lists. The parent must be built earlier, or
             // the -1 index throws.
@@ -63,7 +62,7 @@ namespace Pug.Neural_Networks
             // With "valid" padding each side becomes (in - kernel) / stride + 1, rounded down, so
             // 28 with kernel 3 and stride 1 gives 26. "same" gives in / stride rounded up, which
             // here is 28.
-            return (Tensor)keras.layers.Conv2D(Filters, KernelSize == null? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null,1, Activation, true, KernelInitializer,BiasInitializer, null, null,null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.Conv2D(Filters, KernelSize == null? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null,1, Activation, true, KernelInitializer,BiasInitializer, null, null,null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

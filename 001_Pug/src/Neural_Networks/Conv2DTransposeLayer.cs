@@ -11,7 +11,6 @@ using Tensorflow.Keras;
 using Tensorflow.Operations.Initializers;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using System.Linq;
 using Gym;
 using Pug.Utilities;
@@ -55,7 +54,7 @@ namespace Pug.Neural_Networks
             BiasInitializer = bias_initializer;
             id = Guid.NewGuid();
         }
-        public override Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             // tensors and layers are parallel lists, so the parent must already be built. An
             // unknown Parent gives -1, and the indexer then throws.
@@ -63,7 +62,7 @@ namespace Pug.Neural_Networks
 
             // With "valid" padding each side grows to (in - 1) * stride + kernel, so 7 with kernel
             // 3 and stride 2 gives 15. "same" gives in * stride, which here is 14.
-            return (Tensor)keras.layers.Conv2DTranspose(Filters, KernelSize == null ? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null, Activation, false, KernelInitializer, BiasInitializer, null, null, null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.Conv2DTranspose(Filters, KernelSize == null ? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null, Activation, false, KernelInitializer, BiasInitializer, null, null, null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

@@ -11,7 +11,6 @@ using Tensorflow.Keras;
 using Tensorflow.Operations.Initializers;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using Gym;
 using Pug.Utilities;
 
@@ -34,13 +33,13 @@ namespace Pug.Neural_Networks
             UpstreamLayers= upstream_layyers;
             id = Guid.NewGuid();
         }
-        public override Tensorflow.Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
 
             // A null data format takes the library default. A 7x7x64 input becomes 3136 values per
             // sample, and the batch dimension is kept.
-            return (Tensor)keras.layers.Flatten(null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.Flatten(null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

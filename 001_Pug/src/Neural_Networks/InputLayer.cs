@@ -11,7 +11,6 @@ using Tensorflow.Keras;
 using Tensorflow.Operations.Initializers;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using System.Linq;
 using Gym;
 using Pug.Utilities;
@@ -35,7 +34,7 @@ namespace Pug.Neural_Networks
             id = Guid.NewGuid();
             UpstreamLayers = new List<Layer>();
         }
-        public override Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             // Shape is given per sample and excludes the batch dimension.
             return keras.Input(new Tensorflow.Shape(Shape.ToArray()), -1, null, TF_DataType.DtInvalid, GenerateName(ref layer_indexes), false, false, null);

@@ -42,7 +42,7 @@ namespace Pug.Neural_Networks
         /// tensors[i] must be the output of layers[i]. Blocks find their parent's index in layers
         /// and read the tensor at that same index.
         /// </summary>
-        public abstract Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes);
+        public abstract Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes);
         public abstract override string ToString();
 
         /// <summary>

@@ -11,7 +11,6 @@ using Tensorflow.Keras;
 using Tensorflow.Operations.Initializers;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using Gym;
 using Pug.Utilities;
 
@@ -39,10 +38,10 @@ namespace Pug.Neural_Networks
             UpstreamLayers = upstream_layyers;
             id = Guid.NewGuid();
         }
-        public override Tensorflow.Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
-            return (Tensor)keras.layers.LeakyReLU(Alpha, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.LeakyReLU(Alpha, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

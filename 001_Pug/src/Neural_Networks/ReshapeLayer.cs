@@ -32,11 +32,11 @@ namespace Pug.Neural_Networks
             UpstreamLayers = upstream_layyers;
             id = Guid.NewGuid();
         }
-        public override Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
 
-            return (Tensor)keras.layers.Reshape(TargetShape, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.Reshape(TargetShape, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

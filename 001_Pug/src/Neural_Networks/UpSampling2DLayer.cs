@@ -11,7 +11,6 @@ using Tensorflow.Keras;
 using Tensorflow.Operations.Initializers;
 using Tensorflow.Keras.Engine;
 using Tensorflow;
-using Tensorflow.Keras.ArgsDefinition;
 using Gym;
 using Pug.Utilities;
 
@@ -38,13 +37,13 @@ namespace Pug.Neural_Networks
             UpstreamLayers= upstream_layyers;
             id = Guid.NewGuid();
         }
-        public override Tensorflow.Tensor ToKeras(List<Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
+        public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
             // A null size leaves the library's default factor. "nearest" copies each value into
             // its block instead of interpolating. The parent's tensor must already exist at
             // parentIndex.
-            return (Tensor)keras.layers.UpSampling2D(null, null, "nearest", this.GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return (Tensorflow.Tensor)keras.layers.UpSampling2D(null, null, "nearest", this.GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {
