@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
+using Pug.GUI;
 
 namespace Pug.Tests
 {
@@ -17,6 +18,22 @@ namespace Pug.Tests
         {
             Document.AddObject(component, false);
             return component;
+        }
+
+        /// <summary>
+        /// A Keras Layer component switched to the unit, wired to its parent (when there is one),
+        /// with values for its other inputs; an array gives a list.
+        /// </summary>
+        public GH_Component Layer(string unit, GH_Component parent, params (int input, object value)[] inputs)
+        {
+            var layer = new Layer_GUI();
+            layer.SwitchUnit(unit);
+            Place(layer);
+            if (parent != null)
+                Wire(parent, 0, layer, 0);
+            foreach (var (input, value) in inputs)
+                Set(layer, input, value is object[] values ? values : new[] { value });
+            return layer;
         }
 
         public void Solve()

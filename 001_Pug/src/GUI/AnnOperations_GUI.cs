@@ -39,6 +39,11 @@ namespace Pug.GUI
 
 
     }
+
+    public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+    {
+      TensorOperations_GUI.Operate(DA, (array, value) => array - value, out msg, out level);
+    }
   }
 
   public class TensorOperationsAddition_GUI : SubComponent
@@ -71,6 +76,11 @@ namespace Pug.GUI
       unit.RegisterInputParam(new Grasshopper.Kernel.Parameters.Param_Number(), "Values", "Val", "Values to operate with the input tensor.", GH_ParamAccess.item);
       unit.RegisterOutputParam(new Param_Pug(), "Tensor", "T", "Tensor");
 
+    }
+
+    public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+    {
+      TensorOperations_GUI.Operate(DA, (array, value) => array + value, out msg, out level);
     }
   }
 }

@@ -125,7 +125,7 @@ namespace Pug.GUI
             double b2 = 0.999;
             if (DA.GetData(4, ref b1) | DA.GetData(5, ref b2))
             {
-                if (optimizerIndex != (int)OptimizerType.AdamOpt)
+                if (optimizerIndex != (int)OptimizerType.Adam)
                 {
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Parameters Beta only apply to Adam optimizer. ");
                     return;

@@ -1,13 +1,14 @@
 namespace Pug.GUI
 {
+    using System.Collections.Generic;
     using Grasshopper.Kernel;
     using Grasshopper.Kernel.Parameters;
     using Grasshopper.Kernel.Types;
-    using Pug.UIWidgets;
-    using Pug;
-    using Pug.Neural_Networks;
-    using Pug.Properties;
-    using Pug.Utilities;
+    using global::Pug.UIWidgets;
+    using global::Pug;
+    using global::Pug.Neural_Networks;
+    using global::Pug.Properties;
+    using global::Pug.Utilities;
 
     public class LayerDense_GUI : SubComponent
     {
@@ -67,6 +68,24 @@ namespace Pug.GUI
             {
                 initializer.RegisterInputPlug(unit.Inputs[i]);
             }
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            int size = 0;
+            if (!Layer_GUI.GetParent(DA, out Layer parent, out List<Layer> upstream) || !DA.GetData(1, ref size))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            ActivationType activation = Layer_GUI.GetActivationType(DA, 2);
+            var kernel_initializer = Layer_GUI.GetInitializer(DA, 3, ref msg);
+            var bias_initializer = Layer_GUI.GetInitializer(DA, 5, ref msg);
+            DA.SetData(0, new DenseLayer(parent.ID, size, upstream, Layer.GetActivation(activation), activation, kernel_initializer, bias_initializer));
         }
     }
 }

@@ -1,13 +1,14 @@
 namespace Pug.GUI
 {
+    using System.Collections.Generic;
     using Grasshopper.Kernel;
     using Grasshopper.Kernel.Parameters;
     using Grasshopper.Kernel.Types;
-    using Pug.UIWidgets;
-    using Pug;
-    using Pug.Neural_Networks;
-    using Pug.Properties;
-    using Pug.Utilities;
+    using global::Pug.UIWidgets;
+    using global::Pug;
+    using global::Pug.Neural_Networks;
+    using global::Pug.Properties;
+    using global::Pug.Utilities;
 
     public class LayerDropout_GUI : SubComponent
     {
@@ -39,6 +40,23 @@ namespace Pug.GUI
             unit.RegisterInputParam(new Param_Number(), "Rate", "R", "Dropout rate.", GH_ParamAccess.item);
             unit.Inputs[1].Parameter.Optional = true;
             unit.RegisterOutputParam(new Param_Pug(), "Layer", "L", "Dense Layer");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            if (!Layer_GUI.GetParent(DA, out Layer parent, out List<Layer> upstream))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            // Without a rate nothing is dropped.
+            double rate = 0;
+            DA.GetData(1, ref rate);
+            DA.SetData(0, new DropuotLayer(parent.ID, rate, upstream));
         }
     }
 }

@@ -1,13 +1,14 @@
 namespace Pug.GUI
 {
+    using System.Collections.Generic;
     using Grasshopper.Kernel;
     using Grasshopper.Kernel.Parameters;
     using Grasshopper.Kernel.Types;
-    using Pug.UIWidgets;
-    using Pug;
-    using Pug.Neural_Networks;
-    using Pug.Properties;
-    using Pug.Utilities;
+    using global::Pug.UIWidgets;
+    using global::Pug;
+    using global::Pug.Neural_Networks;
+    using global::Pug.Properties;
+    using global::Pug.Utilities;
 
     public class LayerFlatten_GUI : SubComponent
     {
@@ -37,6 +38,20 @@ namespace Pug.GUI
         {
             unit.RegisterInputParam(new Param_Pug(), "Parent ", "P", "Parent layer.", GH_ParamAccess.item);
             unit.RegisterOutputParam(new Param_Pug(), "Layer", "L", "Dense Layer");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            if (!Layer_GUI.GetParent(DA, out Layer parent, out List<Layer> upstream))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            DA.SetData(0, new FlattenLayer(parent.ID, upstream));
         }
     }
 }

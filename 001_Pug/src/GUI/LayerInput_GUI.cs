@@ -1,13 +1,14 @@
 namespace Pug.GUI
 {
+    using System.Collections.Generic;
     using Grasshopper.Kernel;
     using Grasshopper.Kernel.Parameters;
     using Grasshopper.Kernel.Types;
-    using Pug.UIWidgets;
-    using Pug;
-    using Pug.Neural_Networks;
-    using Pug.Properties;
-    using Pug.Utilities;
+    using global::Pug.UIWidgets;
+    using global::Pug;
+    using global::Pug.Neural_Networks;
+    using global::Pug.Properties;
+    using global::Pug.Utilities;
 
     public class LayerInput_GUI : SubComponent
     {
@@ -37,6 +38,21 @@ namespace Pug.GUI
         {
             unit.RegisterInputParam(new Param_Integer(), "Shape", "S", "Input shape.", GH_ParamAccess.list);
             unit.RegisterOutputParam(new Param_Pug(), "Layer", "L", "Input Layer");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            List<int> shape = new List<int>();
+            if (!DA.GetDataList(0, shape))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            DA.SetData(0, new InputLayer(shape));
         }
     }
 }

@@ -1,13 +1,14 @@
 namespace Pug.GUI
 {
+    using System.Collections.Generic;
     using Grasshopper.Kernel;
     using Grasshopper.Kernel.Parameters;
     using Grasshopper.Kernel.Types;
-    using Pug.UIWidgets;
-    using Pug;
-    using Pug.Neural_Networks;
-    using Pug.Properties;
-    using Pug.Utilities;
+    using global::Pug.UIWidgets;
+    using global::Pug;
+    using global::Pug.Neural_Networks;
+    using global::Pug.Properties;
+    using global::Pug.Utilities;
 
     public class LayerLeakyReLU_GUI : SubComponent
     {
@@ -38,6 +39,21 @@ namespace Pug.GUI
             unit.RegisterInputParam(new Param_Pug(), "Parent ", "P", "Parent layer.", GH_ParamAccess.item);
             unit.RegisterInputParam(new Param_Number(), "Alpha", "A", "Alpha.", GH_ParamAccess.item, new GH_Number(0.3));
             unit.RegisterOutputParam(new Param_Pug(), "Layer", "L", "Dense Layer");
+        }
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            double alpha = 0;
+            if (!Layer_GUI.GetParent(DA, out Layer parent, out List<Layer> upstream) || !DA.GetData(1, ref alpha))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            DA.SetData(0, new LeakyReLULayer(parent.ID, alpha, upstream));
         }
     }
 }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 
+using Pug.Neural_Networks;
 using Pug.UIWidgets;
+using Pug.Utilities;
 
 namespace Pug.GUI
 {
@@ -43,6 +45,7 @@ namespace Pug.GUI
             subcomponents_.Add(new LayerInput_GUI());
             subcomponents_.Add(new LayerDense_GUI());
             subcomponents_.Add(new LayerConv2D_GUI());
+            subcomponents_.Add(new LayerConv2DTranspose_GUI());
             subcomponents_.Add(new LayerMaxPooling2D_GUI());
             subcomponents_.Add(new LayerFlatten_GUI());
             subcomponents_.Add(new LayerDropout_GUI());
@@ -77,6 +80,43 @@ namespace Pug.GUI
 
                 throw new Exception("Invalid sub-component");
             }
+        }
+
+        /// <summary>
+        /// Reads the parent layer at input 0, and the upstream list a child layer takes: the
+        /// parent's UpstreamLayers followed by the parent.
+        /// </summary>
+        internal static bool GetParent(IGH_DataAccess DA, out Layer parent, out List<Layer> upstream)
+        {
+            GH_Pug pug = new GH_Pug();
+            parent = DA.GetData(0, ref pug) ? pug.Value as Layer : null;
+            upstream = parent == null ? null : new List<Layer>(parent.UpstreamLayers) { parent };
+            return parent != null;
+        }
+
+        /// <summary>
+        /// The activation chosen at input index; None when nothing is given.
+        /// </summary>
+        internal static ActivationType GetActivationType(IGH_DataAccess DA, int index)
+        {
+            int activation = 0;
+            DA.GetData(index, ref activation);
+            return (ActivationType)activation;
+        }
+
+        /// <summary>
+        /// The initializer chosen at input index with the values at index + 1; null when none is
+        /// chosen. An initializer's message is added to msg.
+        /// </summary>
+        internal static Tensorflow.IInitializer GetInitializer(IGH_DataAccess DA, int index, ref string msg)
+        {
+            int type = 0;
+            List<double> values = new List<double>();
+            DA.GetData(index, ref type);
+            DA.GetDataList(index + 1, values);
+            var initializer = Layer.GetInitializer((InitializerType)type, values, out string initializer_msg);
+            msg += initializer_msg;
+            return initializer;
         }
 
         public override GH_Exposure Exposure { get { return GH_Exposure.secondary; } }

@@ -39,5 +39,10 @@ namespace Pug.GUI
 
 
     }
+
+    public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+    {
+      TensorOperations_GUI.Operate(DA, (array, value) => array / value, out msg, out level);
+    }
   }
 }

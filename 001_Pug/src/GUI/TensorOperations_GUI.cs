@@ -5,6 +5,7 @@ using Rhino.Geometry;
 using Pug.Neural_Networks;
 using Pug.UIWidgets;
 using Pug.Utilities;
+using Tensorflow.NumPy;
 
 namespace Pug.GUI
 {
@@ -65,6 +66,25 @@ namespace Pug.GUI
                 }
                 throw new Exception("Invalid sub-component");
             }
+        }
+
+        /// <summary>
+        /// Reads a unit's tensor and number, and outputs a new tensor of the operation's results.
+        /// </summary>
+        internal static void Operate(IGH_DataAccess DA, Func<NDArray, float, NDArray> operation, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            GH_Pug pug = new GH_Pug();
+            double value = 0;
+            if (!DA.GetData(0, ref pug) || !(pug.Value is Tensor tensor) || !DA.GetData(1, ref value))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            DA.SetData(0, new Tensor(operation(tensor.Array, (float)value)));
         }
 
         public override GH_Exposure Exposure => GH_Exposure.primary;
