@@ -62,6 +62,7 @@ namespace Pug.Tests
             var flatten = new FlattenLayer(pool.ID, new List<Layer> { input, conv, pool });
             var dense = new DenseLayer(flatten.ID, 2, new List<Layer> { input, conv, pool, flatten }, keras.activations.Softmax, ActivationType.Softmax);
             var ann = new ANN(new List<Layer> { input, conv, pool, flatten, dense });
+            ann.GetOptimizer(OptimizerType.Adam, 0.01);
             ann.CreateModel("Conv");
             ann.CompileModel(keras.losses.SparseCategoricalCrossentropy(), new[] { "accuracy" });
             // Class 1 images are bright in their top half, class 0 images in their bottom half.
