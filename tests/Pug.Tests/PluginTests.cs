@@ -24,9 +24,9 @@ namespace Pug.Tests
             {
                 GH_Component component = proxy.CreateInstance();
                 Assert.Equal("Pug", component.Category);
-                // The hidden Keras test component has no icon of its own.
-                if (proxy.Type.Name != "TFPluginComponent")
-                    Assert.NotNull(component.Icon_24x24);
+                // The hidden Keras test and CIFAR10 components have no icon of their own.
+                if (proxy.Type != typeof(TFPluginComponent) && proxy.Type != typeof(CIFAR10_GUI))
+                    Assert.True(component.Icon_24x24 != null, proxy.Name);
             }
         }
 

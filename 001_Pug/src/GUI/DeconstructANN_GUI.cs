@@ -16,7 +16,6 @@ using Pug.Agents;
 using Pug.Neural_Networks;
 using Grasshopper.Kernel.Parameters;
 using static Tensorflow.Binding;
-using Pug.Learning;
 
 namespace Pug.GUI
 {

@@ -3,6 +3,11 @@ using Grasshopper.Kernel.Parameters;
 using Pug.Agents;
 using Pug.UIWidgets;
 using Pug.Utilities;
+using Grasshopper.Kernel.Types;
+using Grasshopper.Kernel.Data;
+using System.Linq;
+using System.Collections.Generic;
+using Pug.Neural_Networks;
 using System.Drawing;
 using Pug.Properties;
 
@@ -77,6 +82,41 @@ namespace Pug.GUI
             {
                 ex.RegisterInputPlug(unit.Inputs[i]);
             }
+        }
+
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            GH_Pug agent_pug = new GH_Pug();
+            GH_Pug x_pug = new GH_Pug();
+            if (!DA.GetData(0, ref agent_pug) || !(agent_pug.Value is ClassificationAgent agent) || !DA.GetData(1, ref x_pug) || !(x_pug.Value is Tensor x))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            // Weights load into a copy: the agent received is shared with other components.
+            string path = "";
+            if (DA.GetData(2, ref path))
+            {
+                agent = new ClassificationAgent(agent);
+                agent.Load(path);
+            }
+
+            var probabilities = agent.Predict(x);
+            List<string> labels = new List<string>();
+            GH_Structure<GH_Number> tree = new GH_Structure<GH_Number>();
+            for (int i = 0; i < x.BatchDim; i++)
+            {
+                float[] sample = probabilities[i].ToArray<float>();
+                labels.Add(agent.Labels[System.Array.IndexOf(sample, sample.Max())]);
+                tree.AppendRange(sample.Select(p => new GH_Number(p)), new GH_Path(i));
+            }
+            DA.SetDataList(0, labels);
+            DA.SetDataTree(1, tree);
         }
     }
 }

@@ -3,6 +3,7 @@ using Grasshopper.Kernel.Parameters;
 using Pug.Agents;
 using Pug.UIWidgets;
 using Pug.Utilities;
+using System.Linq;
 using System.Drawing;
 using Pug.Properties;
 using Pug.Neural_Networks;
@@ -71,6 +72,31 @@ namespace Pug.GUI
             {
                 ex.RegisterInputPlug(unit.Inputs[i]);
             }
+        }
+
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            GH_Pug agent_pug = new GH_Pug();
+            GH_Pug x_pug = new GH_Pug();
+            if (!DA.GetData(0, ref agent_pug) || !(agent_pug.Value is RegressionAgent agent) || !DA.GetData(1, ref x_pug) || !(x_pug.Value is Tensor x))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            // Weights load into a copy: the agent received is shared with other components.
+            string path = "";
+            if (DA.GetData(2, ref path))
+            {
+                agent = new RegressionAgent(agent);
+                agent.Load(path);
+            }
+
+            DA.SetDataList(0, agent.Predict(x).ToArray<float>().Select(v => (double)v));
         }
     }
 }

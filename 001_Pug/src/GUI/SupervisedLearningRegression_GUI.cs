@@ -4,6 +4,7 @@ using Grasshopper.Kernel.Types;
 using Pug.Agents;
 using Pug.UIWidgets;
 using Pug.Utilities;
+using Pug.Neural_Networks;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -151,6 +152,54 @@ namespace Pug.GUI
             {
                 ex3.RegisterInputPlug(unit.Inputs[i]);
             }
+        }
+
+
+        public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            bool run = false;
+            GH_Pug x_pug = new GH_Pug();
+            GH_Pug y_pug = new GH_Pug();
+            if (!DA.GetData(0, ref run) || !DA.GetData(1, ref x_pug) || !(x_pug.Value is Tensor x) ||
+                !DA.GetData(2, ref y_pug) || !(y_pug.Value is Tensor y))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            List<int> hidden = new List<int>();
+            DA.GetDataList(3, hidden);
+            GH_Pug ann_pug = new GH_Pug();
+            if (DA.GetData(4, ref ann_pug) && ann_pug.Value is ANN ann)
+            {
+                if (!agent.CreateAgent(ann, x, out msg))
+                    return;
+            }
+            else
+                agent.CreateAgent(x.GetSize(), hidden);
+
+            if (run)
+            {
+                int batch_size = 10;
+                int epochs = 2;
+                double validation_split = 0.2;
+                DA.GetData(6, ref batch_size);
+                DA.GetData(7, ref epochs);
+                DA.GetData(8, ref validation_split);
+                // An implicit network takes each sample flattened, as Predict gives it.
+                var x_train = agent.NeuralNetwork.ImplicitNetwork ? x.Array.reshape((x.BatchDim, x.GetSize())) : x.Array;
+                mae = agent.Train(x_train, y.Array, batch_size, epochs, (float)validation_split);
+            }
+
+            string path = "";
+            if (DA.GetData(5, ref path))
+                agent.Save(path);
+
+            DA.SetData(0, agent);
+            DA.SetDataList(1, mae);
         }
     }
 }

@@ -15,7 +15,6 @@ using Pug.Agents;
 using Pug.Neural_Networks;
 using Grasshopper.Kernel.Parameters;
 using static Tensorflow.Binding;
-using Pug.Learning;
 using Pug.UIWidgets;
 using System.Security.Cryptography;
 
