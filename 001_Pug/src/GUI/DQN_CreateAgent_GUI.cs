@@ -139,8 +139,8 @@ namespace Pug.GUI
                     dqn_agent = new DQNAgent(
                         input_size: input,   
                         output_size: output,    
-                        hidden_sizes: sizes,
-                        model_name: "DQN"); 
+                        hidden_units: sizes,
+                        name: "DQN"); 
                 }
 
                 string saveFile = "";

@@ -155,7 +155,7 @@ namespace Pug.GUI
                 agent.Discount = dsct;
 
                 agent.UpdateTargetEvery = updateTarget;
-                agent.ReplayMemory = new ReplayMemory(batchSize, maxSize, minSize);
+                agent.ReplayMemory = new ReplayMemory(minSize, maxSize, batchSize);
                 agent.New = false;
             }
             else if (agent.ReplayMemory == null)

@@ -262,8 +262,8 @@ namespace Pug.GUI
 
             // Update Replay Memory
             Transition_OLD t = new Transition_OLD(
-                state: state_values,
-                state_: state_values_,
+                current_state: state_values,
+                new_state: state_values_,
                 action: action,
                 reward: reward,
                 done: done);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Pug.MCTS;
 using Pug.Utilities;
-using Grasshopper.Kernel.Value_Lists;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
 using System.Linq;
