@@ -36,6 +36,8 @@ namespace Pug.Tests
             return layer;
         }
 
+        public static object[] List(params int[] values) => values.Cast<object>().ToArray();
+
         public void Solve()
         {
             Document.NewSolution(true);

@@ -12,8 +12,6 @@ namespace Pug.Tests
 {
     public class LayerTests
     {
-        static object[] List(params int[] values) => values.Cast<object>().ToArray();
-
         static ANN Model(Definition definition, GH_Component last, params (int input, object value)[] inputs)
         {
             var model = definition.Place(new CreateModel2_GUI());
@@ -28,17 +26,17 @@ namespace Pug.Tests
         public void Keras_layer_builds_a_layer_in_each_unit()
         {
             var definition = new Definition();
-            var input = definition.Layer("Input Layer", null, (0, List(4, 4, 1)));
-            var conv = definition.Layer("Conv2D Layer", input, (1, 4), (2, List(3, 3)), (4, (int)PaddingType.same));
+            var input = definition.Layer("Input Layer", null, (0, Definition.List(4, 4, 1)));
+            var conv = definition.Layer("Conv2D Layer", input, (1, 4), (2, Definition.List(3, 3)), (4, (int)PaddingType.same));
             var norm = definition.Layer("Batch Normalization Layer", conv);
             var leaky = definition.Layer("LeakyReLU Layer", norm);
-            var pool = definition.Layer("MaxPooling2D Layer", leaky, (1, List(2, 2)), (2, List(2, 2)));
+            var pool = definition.Layer("MaxPooling2D Layer", leaky, (1, Definition.List(2, 2)), (2, Definition.List(2, 2)));
             var up = definition.Layer("UpSampling2D Layer", pool);
-            var transpose = definition.Layer("Conv2DTranspose Layer", up, (1, 1), (2, List(3, 3)), (3, List(2, 2)), (4, (int)PaddingType.same));
+            var transpose = definition.Layer("Conv2DTranspose Layer", up, (1, 1), (2, Definition.List(3, 3)), (3, Definition.List(2, 2)), (4, (int)PaddingType.same));
             var flatten = definition.Layer("Flatten Layer", transpose);
             var dropout = definition.Layer("Dropout Layer", flatten, (1, 0.5));
             var dense = definition.Layer("Dense Layer", dropout, (1, 16));
-            var reshape = definition.Layer("Reshape Layer", dense, (1, List(4, 4, 1)));
+            var reshape = definition.Layer("Reshape Layer", dense, (1, Definition.List(4, 4, 1)));
 
             ANN ann = Model(definition, reshape);
 
@@ -54,9 +52,9 @@ namespace Pug.Tests
         public void Layer_chain_becomes_a_keras_model_with_its_output_sizes_that_trains()
         {
             var definition = new Definition();
-            var input = definition.Layer("Input Layer", null, (0, List(28, 28, 1)));
-            var conv = definition.Layer("Conv2D Layer", input, (1, 8), (2, List(3, 3)), (5, (int)ActivationType.ReLu));
-            var pool = definition.Layer("MaxPooling2D Layer", conv, (1, List(2, 2)), (2, List(2, 2)));
+            var input = definition.Layer("Input Layer", null, (0, Definition.List(28, 28, 1)));
+            var conv = definition.Layer("Conv2D Layer", input, (1, 8), (2, Definition.List(3, 3)), (5, (int)ActivationType.ReLu));
+            var pool = definition.Layer("MaxPooling2D Layer", conv, (1, Definition.List(2, 2)), (2, Definition.List(2, 2)));
             var flatten = definition.Layer("Flatten Layer", pool);
             var dense = definition.Layer("Dense Layer", flatten, (1, 10), (2, (int)ActivationType.Softmax));
 
@@ -78,7 +76,7 @@ namespace Pug.Tests
         public void Wrong_initializer_values_and_beta_without_adam_are_reported()
         {
             var definition = new Definition();
-            var input = definition.Layer("Input Layer", null, (0, List(2)));
+            var input = definition.Layer("Input Layer", null, (0, Definition.List(2)));
             var dense = definition.Layer("Dense Layer", input, (1, 1), (3, (int)InitializerType.Constant), (4, new object[] { 0.5, 0.7 }));
             var model = definition.Place(new CreateModel2_GUI());
             Definition.Wire(dense, 0, model, 0);

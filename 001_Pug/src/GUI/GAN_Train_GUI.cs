@@ -184,7 +184,7 @@ namespace Pug.GUI
             if (!agent.CreateGeneratorAndDiscriminator(
                 generator, discriminator, inputs, 
                 out exMessage,
-                compiled: false))
+                silent: false))
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, exMessage);
                 return;
