@@ -20,6 +20,21 @@ namespace PugHost
                 Console.WriteLine($"  {proxy.Category} / {proxy.SubCategory} / {proxy.Name} ({proxy.Exposure})");
 
             var doc = new GH_Document();
+            GH_Component construct = Place(doc, "Construct Tensor");
+            construct.Params.Input[0].SetPersistentData(1.0, 2.0, 3.0, 4.0, 5.0, 6.0);
+            construct.Params.Input[1].SetPersistentData(3);
+            GH_Component add = Place(doc, "Tensor Operations");
+            add.Params.Input[0].AddSource(construct.Params.Output[0]);
+            add.Params.Input[1].SetPersistentData(10.0);
+            GH_Component deconstruct = Place(doc, "Deconstruct Tensor");
+            deconstruct.Params.Input[0].AddSource(add.Params.Output[0]);
+
+            GH_Component reset = Place(doc, "Reset Env");
+            reset.Params.Input[0].SetPersistentData(true);
+            GH_Component step = Place(doc, "Step");
+            step.Params.Input[0].AddSource(reset.Params.Output[0]);
+            step.Params.Input[1].SetPersistentData(1);
+
             GH_Component random = Place(doc, "Random Number");
             random.Params.Input[0].SetPersistentData(1);
             random.Params.Input[1].SetPersistentData(6);
