@@ -141,62 +141,45 @@ namespace Grasshopper.Kernel
             }
         }
 
-        public class GH_InputParamManager
+        public class GH_InputParamManager : GH_ParamManager
         {
-            readonly GH_Component owner;
-
-            internal GH_InputParamManager(GH_Component owner)
-            {
-                this.owner = owner;
-            }
-
-            public IGH_Param this[int index] => owner.Params.Input[index];
-
-            public int AddParameter(IGH_Param parameter, string name, string nickname, string description, GH_ParamAccess access)
-            {
-                parameter.Name = name;
-                parameter.NickName = nickname;
-                parameter.Description = description;
-                parameter.Access = access;
-                owner.Params.Input.Add(parameter);
-                return owner.Params.Input.Count - 1;
-            }
-
-            public int AddBooleanParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Boolean(), name, nickname, description, access);
-            public int AddIntegerParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Integer(), name, nickname, description, access);
-            public int AddNumberParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Number(), name, nickname, description, access);
-            public int AddTextParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_String(), name, nickname, description, access);
-            public int AddGenericParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_GenericObject(), name, nickname, description, access);
+            internal GH_InputParamManager(GH_Component owner) : base(owner.Params.Input) { }
         }
 
-        public class GH_OutputParamManager
+        public class GH_OutputParamManager : GH_ParamManager
         {
-            readonly GH_Component owner;
-
-            internal GH_OutputParamManager(GH_Component owner)
-            {
-                this.owner = owner;
-            }
-
-            public IGH_Param this[int index] => owner.Params.Output[index];
-
-            public int AddParameter(IGH_Param parameter, string name, string nickname, string description, GH_ParamAccess access)
-            {
-                parameter.Name = name;
-                parameter.NickName = nickname;
-                parameter.Description = description;
-                parameter.Access = access;
-                owner.Params.Output.Add(parameter);
-                return owner.Params.Output.Count - 1;
-            }
-
-            public int AddBooleanParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Boolean(), name, nickname, description, access);
-            public int AddIntegerParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Integer(), name, nickname, description, access);
-            public int AddNumberParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Number(), name, nickname, description, access);
-            public int AddTextParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_String(), name, nickname, description, access);
-            public int AddGenericParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_GenericObject(), name, nickname, description, access);
-            public int AddGeometryParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Geometry(), name, nickname, description, access);
+            internal GH_OutputParamManager(GH_Component owner) : base(owner.Params.Output) { }
         }
+    }
+
+    /// <summary>Adds params to a component's inputs or outputs while it registers them.</summary>
+    public abstract class GH_ParamManager
+    {
+        readonly List<IGH_Param> parameters;
+
+        internal GH_ParamManager(List<IGH_Param> parameters)
+        {
+            this.parameters = parameters;
+        }
+
+        public IGH_Param this[int index] => parameters[index];
+
+        public int AddParameter(IGH_Param parameter, string name, string nickname, string description, GH_ParamAccess access)
+        {
+            parameter.Name = name;
+            parameter.NickName = nickname;
+            parameter.Description = description;
+            parameter.Access = access;
+            parameters.Add(parameter);
+            return parameters.Count - 1;
+        }
+
+        public int AddBooleanParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Boolean(), name, nickname, description, access);
+        public int AddIntegerParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Integer(), name, nickname, description, access);
+        public int AddNumberParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Number(), name, nickname, description, access);
+        public int AddTextParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_String(), name, nickname, description, access);
+        public int AddGenericParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_GenericObject(), name, nickname, description, access);
+        public int AddGeometryParameter(string name, string nickname, string description, GH_ParamAccess access) => AddParameter(new Param_Geometry(), name, nickname, description, access);
     }
 
     public class GH_ComponentParamServer

@@ -1,6 +1,5 @@
 namespace Pug.GUI
 {
-    using System.Collections.Generic;
     using Grasshopper.Kernel;
     using Grasshopper.Kernel.Parameters;
     using Grasshopper.Kernel.Types;
@@ -85,25 +84,8 @@ namespace Pug.GUI
 
         public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
         {
-            msg = "";
-            level = GH_RuntimeMessageLevel.Warning;
-            int filters = 0;
-            if (!Layer_GUI.GetParent(DA, out Layer parent, out List<Layer> upstream) || !DA.GetData(1, ref filters))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
-
-            List<int> kernel_size = new List<int>();
-            List<int> strides = new List<int>();
-            int padding = 0;
-            DA.GetData(4, ref padding);
-            ActivationType activation = Layer_GUI.GetActivationType(DA, 5);
-            var kernel_initializer = Layer_GUI.GetInitializer(DA, 6, ref msg);
-            var bias_initializer = Layer_GUI.GetInitializer(DA, 8, ref msg);
-            DA.SetData(0, new Conv2DTransposeLayer(parent.ID, filters, DA.GetDataList(2, kernel_size) ? kernel_size : null, DA.GetDataList(3, strides) ? strides : null,
-                Conv2DTransposeLayer.GetPadding((PaddingType)padding), upstream, Layer.GetActivation(activation), activation, kernel_initializer, bias_initializer));
+            Layer_GUI.SolveConvolution(DA, out msg, out level, (parent, filters, kernel_size, strides, padding, upstream, activation, kernel_initializer, bias_initializer) =>
+                new Conv2DTransposeLayer(parent, filters, kernel_size, strides, Conv2DTransposeLayer.GetPadding(padding), upstream, Layer.GetActivation(activation), activation, kernel_initializer, bias_initializer));
         }
     }
 }

@@ -119,6 +119,34 @@ namespace Pug.GUI
             return initializer;
         }
 
+        /// <summary>
+        /// Solves a convolution unit: parent, filters, kernel size and strides (null when not
+        /// given), padding, activation, and kernel and bias initializers, made into a layer by make.
+        /// </summary>
+        internal static void SolveConvolution(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level,
+            Func<Guid, int, List<int>, List<int>, PaddingType, List<Layer>, ActivationType, Tensorflow.IInitializer, Tensorflow.IInitializer, Layer> make)
+        {
+            msg = "";
+            level = GH_RuntimeMessageLevel.Warning;
+            int filters = 0;
+            if (!GetParent(DA, out Layer parent, out List<Layer> upstream) || !DA.GetData(1, ref filters))
+            {
+                msg = "Check input values. ";
+                level = GH_RuntimeMessageLevel.Error;
+                return;
+            }
+
+            List<int> kernel_size = new List<int>();
+            List<int> strides = new List<int>();
+            int padding = 0;
+            DA.GetData(4, ref padding);
+            ActivationType activation = GetActivationType(DA, 5);
+            var kernel_initializer = GetInitializer(DA, 6, ref msg);
+            var bias_initializer = GetInitializer(DA, 8, ref msg);
+            DA.SetData(0, make(parent.ID, filters, DA.GetDataList(2, kernel_size) ? kernel_size : null, DA.GetDataList(3, strides) ? strides : null,
+                (PaddingType)padding, upstream, activation, kernel_initializer, bias_initializer));
+        }
+
         public override GH_Exposure Exposure { get { return GH_Exposure.secondary; } }
 
         protected override System.Drawing.Bitmap Icon => Properties.Resources.Keras_Layer;

@@ -74,26 +74,15 @@ namespace Pug.GUI
             }
         }
 
-
         public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
         {
             msg = "";
             level = GH_RuntimeMessageLevel.Warning;
-            GH_Pug agent_pug = new GH_Pug();
-            GH_Pug x_pug = new GH_Pug();
-            if (!DA.GetData(0, ref agent_pug) || !(agent_pug.Value is RegressionAgent agent) || !DA.GetData(1, ref x_pug) || !(x_pug.Value is Tensor x))
+            if (!PredictData_GUI.GetAgent(DA, other => new RegressionAgent(other), out RegressionAgent agent, out Tensor x))
             {
                 msg = "Check input values. ";
                 level = GH_RuntimeMessageLevel.Error;
                 return;
-            }
-
-            // Weights load into a copy: the agent received is shared with other components.
-            string path = "";
-            if (DA.GetData(2, ref path))
-            {
-                agent = new RegressionAgent(agent);
-                agent.Load(path);
             }
 
             DA.SetDataList(0, agent.Predict(x).ToArray<float>().Select(v => (double)v));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Grasshopper.Kernel;
 using Pug.UIWidgets;
+using Pug.Utilities;
 
 namespace Pug.GUI
 {
@@ -74,6 +75,28 @@ namespace Pug.GUI
         /// each of which can be combined with the GH_Exposure.obscure flag, which 
         /// ensures the component will only be visible on panel dropdowns.
         /// </summary>
+        /// <summary>
+        /// Reads a unit's agent and input tensor. Weights from a given path load into a copy of
+        /// the agent: the agent received is shared with other components.
+        /// </summary>
+        internal static bool GetAgent<T>(IGH_DataAccess DA, Func<T, T> copy, out T agent, out Neural_Networks.Tensor x) where T : Agents.Agent
+        {
+            GH_Pug agent_pug = new GH_Pug();
+            GH_Pug x_pug = new GH_Pug();
+            agent = DA.GetData(0, ref agent_pug) ? agent_pug.Value as T : null;
+            x = DA.GetData(1, ref x_pug) ? x_pug.Value as Neural_Networks.Tensor : null;
+            if (agent == null || x == null)
+                return false;
+
+            string path = "";
+            if (DA.GetData(2, ref path))
+            {
+                agent = copy(agent);
+                agent.Load(path);
+            }
+            return true;
+        }
+
         public override GH_Exposure Exposure => GH_Exposure.primary;
 
         /// <summary>

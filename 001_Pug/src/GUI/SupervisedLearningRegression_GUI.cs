@@ -154,7 +154,6 @@ namespace Pug.GUI
             }
         }
 
-
         public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
         {
             msg = "";
@@ -182,17 +181,7 @@ namespace Pug.GUI
                 agent.CreateAgent(x.GetSize(), hidden);
 
             if (run)
-            {
-                int batch_size = 10;
-                int epochs = 2;
-                double validation_split = 0.2;
-                DA.GetData(6, ref batch_size);
-                DA.GetData(7, ref epochs);
-                DA.GetData(8, ref validation_split);
-                // An implicit network takes each sample flattened, as Predict gives it.
-                var x_train = agent.NeuralNetwork.ImplicitNetwork ? x.Array.reshape((x.BatchDim, x.GetSize())) : x.Array;
-                mae = agent.Train(x_train, y.Array, batch_size, epochs, (float)validation_split);
-            }
+                mae = SupervisedLearning_GUI.Train(DA, 6, x, y, agent.NeuralNetwork, agent.Train);
 
             string path = "";
             if (DA.GetData(5, ref path))

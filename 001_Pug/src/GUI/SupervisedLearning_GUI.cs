@@ -83,6 +83,24 @@ namespace Pug.GUI
             }
         }
 
+        /// <summary>
+        /// Trains a unit's agent on X and Y with the batch size, epochs and validation split at
+        /// inputs first to first + 2; an implicit network takes each sample flattened, as Predict
+        /// gives it. Returns the history of the first metric.
+        /// </summary>
+        internal static List<double> Train(IGH_DataAccess DA, int first, Neural_Networks.Tensor x, Neural_Networks.Tensor y, ANN network,
+            Func<Tensorflow.NumPy.NDArray, Tensorflow.NumPy.NDArray, int, int, float, List<double>> train)
+        {
+            int batch_size = 10;
+            int epochs = 2;
+            double validation_split = 0.2;
+            DA.GetData(first, ref batch_size);
+            DA.GetData(first + 1, ref epochs);
+            DA.GetData(first + 2, ref validation_split);
+            var x_train = network.ImplicitNetwork ? x.Array.reshape((x.BatchDim, x.GetSize())) : x.Array;
+            return train(x_train, y.Array, batch_size, epochs, (float)validation_split);
+        }
+
         public override GH_Exposure Exposure => GH_Exposure.primary;
 
         public override Guid ComponentGuid
