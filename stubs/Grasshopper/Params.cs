@@ -22,8 +22,11 @@ namespace Grasshopper.Kernel
         bool Optional { get; set; }
         GH_DataMapping DataMapping { get; set; }
         IList<IGH_Param> Sources { get; }
+        IList<IGH_Param> Recipients { get; }
         IGH_Structure VolatileData { get; }
         void AddSource(IGH_Param source);
+        void RemoveSource(IGH_Param source);
+        void ReplaceSource(IGH_Param oldSource, IGH_Param newSource);
         void RemoveAllSources();
         void SetPersistentData(params object[] values);
         bool AddVolatileData(GH_Path path, int index, object data);
@@ -34,6 +37,7 @@ namespace Grasshopper.Kernel
     public abstract class GH_Param<T> : IGH_Param where T : class, IGH_Goo
     {
         readonly List<IGH_Param> sources = new List<IGH_Param>();
+        readonly List<IGH_Param> recipients = new List<IGH_Param>();
 
         public string Name { get; set; }
         public string NickName { get; set; }
@@ -42,6 +46,7 @@ namespace Grasshopper.Kernel
         public bool Optional { get; set; }
         public GH_DataMapping DataMapping { get; set; }
         public IList<IGH_Param> Sources => sources;
+        public IList<IGH_Param> Recipients => recipients;
         public GH_Structure<T> PersistentData { get; } = new GH_Structure<T>();
         public GH_Structure<IGH_Goo> VolatileData { get; } = new GH_Structure<IGH_Goo>();
         IGH_Structure IGH_Param.VolatileData => VolatileData;
@@ -49,10 +54,27 @@ namespace Grasshopper.Kernel
         public void AddSource(IGH_Param source)
         {
             sources.Add(source);
+            source.Recipients.Add(this);
+        }
+
+        public void RemoveSource(IGH_Param source)
+        {
+            sources.Remove(source);
+            source.Recipients.Remove(this);
+        }
+
+        /// <summary>Puts the new source in the old one's place, so the order of the wires stays.</summary>
+        public void ReplaceSource(IGH_Param oldSource, IGH_Param newSource)
+        {
+            sources[sources.IndexOf(oldSource)] = newSource;
+            oldSource.Recipients.Remove(this);
+            newSource.Recipients.Add(this);
         }
 
         public void RemoveAllSources()
         {
+            foreach (IGH_Param source in sources)
+                source.Recipients.Remove(this);
             sources.Clear();
         }
 

@@ -62,10 +62,12 @@ namespace Pug.Tests
         }
 
         [Fact]
-        public void Switcher_menu_lists_its_units_and_switching_changes_the_inputs()
+        public void Switcher_menu_lists_its_units_and_switching_changes_the_inputs_but_keeps_the_wires()
         {
             var definition = new Definition();
             var element = definition.Place(new DefineElement_GUI());
+            var stock = definition.Place(new CreateStock_GUI());
+            Definition.Wire(element, 0, stock, 0);
             var menu = new ContextMenuStrip();
             element.AppendMenuItems(menu);
 
@@ -75,6 +77,7 @@ namespace Pug.Tests
 
             units.DropDownItems[1].PerformClick();
             Assert.Equal(new[] { "d0", "d1", "t0", "t1", "nodes" }, element.Params.Input.Select(p => p.Name));
+            Assert.Same(element.Params.Output[0], stock.Params.Input[0].Sources.Single());
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -54,15 +55,37 @@ namespace Pug.UIWidgets
         }
 
         /// <summary>
-        /// Makes the named unit active: its params replace those of the previous unit.
+        /// Makes the named unit active: its params replace those of the previous unit, and take over
+        /// the wires of the previous params of the same name; the wires of the others are removed.
         /// </summary>
         public void SwitchUnit(string unitName)
         {
             EvaluationUnit unit = EvaluationUnits.Units.First(u => u.Name == unitName);
+            List<IGH_Param> oldInputs = Params.Input.Skip(own_inputs).ToList();
+            List<IGH_Param> oldOutputs = Params.Output.Skip(own_outputs).ToList();
+            List<List<IGH_Param>> sources = oldInputs.Select(p => p.Sources.ToList()).ToList();
+            oldInputs.ForEach(p => p.RemoveAllSources());
             Params.Input.RemoveRange(own_inputs, Params.Input.Count - own_inputs);
             Params.Output.RemoveRange(own_outputs, Params.Output.Count - own_outputs);
             Params.Input.AddRange(unit.Inputs.Select(plug => plug.Parameter));
             Params.Output.AddRange(unit.Outputs.Select(plug => plug.Parameter));
+            foreach (IGH_Param input in unit.Inputs.Select(plug => plug.Parameter))
+            {
+                int previous = oldInputs.FindIndex(p => p.Name == input.Name);
+                if (previous >= 0)
+                    sources[previous].ForEach(input.AddSource);
+            }
+            foreach (IGH_Param output in oldOutputs)
+            {
+                IGH_Param replacement = unit.Outputs.Select(plug => plug.Parameter).FirstOrDefault(p => p.Name == output.Name);
+                foreach (IGH_Param recipient in output.Recipients.ToList())
+                {
+                    if (replacement == null)
+                        recipient.RemoveSource(output);
+                    else
+                        recipient.ReplaceSource(output, replacement);
+                }
+            }
             ActiveUnit = unit;
             ExpireSolution(false);
         }
