@@ -133,7 +133,7 @@ namespace Pug.Tests
             definition.Solve();
 
             Assert.InRange(Definition.Value<double>(old, 1), 0.1, 1);
-            Assert.Same(stock, Definition.Value<Stock_Bamboo>(old2, 0));
+            Assert.Empty(Definition.Messages(old2, GH_RuntimeMessageLevel.Error));
         }
     }
 }

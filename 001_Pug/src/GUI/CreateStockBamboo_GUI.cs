@@ -54,14 +54,8 @@ namespace Pug.GUI
             msg = "";
             level = GH_RuntimeMessageLevel.Blank;
             List<GH_Pug> pugs = new List<GH_Pug>();
-            DA.GetDataList(0, pugs);
-            List<Culm> culms = pugs.Select(p => p.Value as Culm).ToList();
-            if (culms.Count == 0 || culms.Contains(null))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetDataList(0, pugs)) return;
+            List<Culm> culms = pugs.Select(p => (Culm)p.Value).ToList();
 
             // The stock holds copies, so numbering them leaves the culms received unchanged.
             Stock_Bamboo stock = new Stock_Bamboo(culms);

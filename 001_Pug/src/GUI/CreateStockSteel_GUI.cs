@@ -60,14 +60,8 @@ namespace Pug.GUI
             msg = "";
             level = GH_RuntimeMessageLevel.Blank;
             List<GH_Pug> pugs = new List<GH_Pug>();
-            DA.GetDataList(0, pugs);
-            List<Element_Steel> elements = pugs.Select(p => p.Value as Element_Steel).ToList();
-            if (elements.Count == 0 || elements.Contains(null))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetDataList(0, pugs)) return;
+            List<Element_Steel> elements = pugs.Select(p => (Element_Steel)p.Value).ToList();
 
             Stock_Steel stock = new Stock_Steel(elements);
             DA.SetData(0, stock);

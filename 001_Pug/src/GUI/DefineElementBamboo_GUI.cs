@@ -10,7 +10,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class DefineElementBamboo_GUI : SubComponent
+    public class DefineElementBamboo_GUI : global::Pug.UIWidgets.SubComponent
     {
         public override string name()
         {
@@ -52,14 +52,13 @@ namespace Pug.GUI
             level = GH_RuntimeMessageLevel.Blank;
             int d0 = 0, d1 = 0, t0 = 0, t1 = 0;
             List<int> nodes = new List<int>();
-            if (!DA.GetData(0, ref d0) || !DA.GetData(1, ref d1) || !DA.GetData(2, ref t0) || !DA.GetData(3, ref t1) || !DA.GetDataList(4, nodes))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref d0)) return;
+            if (!DA.GetData(1, ref d1)) return;
+            if (!DA.GetData(2, ref t0)) return;
+            if (!DA.GetData(3, ref t1)) return;
+            if (!DA.GetDataList(4, nodes)) return;
 
-            // The stock numbers its culms, so the id is set there.
+            // Create Stock's Bamboo unit numbers the culms, so the id is set there.
             DA.SetData(0, new Culm(0, d0, d1, t0, t1, nodes));
         }
     }

@@ -11,7 +11,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class DefineElementSteel_GUI : SubComponent
+    public class DefineElementSteel_GUI : global::Pug.UIWidgets.SubComponent
     {
         public override string name()
         {
@@ -55,12 +55,9 @@ namespace Pug.GUI
             string material = "";
             double length = 0;
             double weight = 0;
-            if (!DA.GetData(0, ref crosec) || !DA.GetData(1, ref material) || !DA.GetData(2, ref length) || length <= 0)
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref crosec)) return;
+            if (!DA.GetData(1, ref material)) return;
+            if (!DA.GetData(2, ref length)) return;
 
             DA.SetData(0, DA.GetData(3, ref weight) ? new Element_Steel(material, crosec, length, weight) : new Element_Steel(material, crosec, length));
         }

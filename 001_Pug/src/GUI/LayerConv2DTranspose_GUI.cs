@@ -84,8 +84,7 @@ namespace Pug.GUI
 
         public override void SolveInstance(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level)
         {
-            Layer_GUI.SolveConvolution(DA, out msg, out level, (parent, filters, kernel_size, strides, padding, upstream, activation, kernel_initializer, bias_initializer) =>
-                new Conv2DTransposeLayer(parent, filters, kernel_size, strides, Conv2DTransposeLayer.GetPadding(padding), upstream, Layer.GetActivation(activation), activation, kernel_initializer, bias_initializer));
+            Layer_GUI.SolveConvolution(DA, out msg, out level, true);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace Pug.GUI
 
         /// <summary>
         /// The initializer chosen at input index with the values at index + 1; null when none is
-        /// chosen. An initializer's message is added to msg.
+        /// chosen, and also when the values don't fit it, whose message is then added to msg.
         /// </summary>
         internal static Tensorflow.IInitializer GetInitializer(IGH_DataAccess DA, int index, ref string msg)
         {
@@ -121,10 +121,10 @@ namespace Pug.GUI
 
         /// <summary>
         /// Solves a convolution unit: parent, filters, kernel size and strides (null when not
-        /// given), padding, activation, and kernel and bias initializers, made into a layer by make.
+        /// given), padding, activation, and kernel and bias initializers, made into a Conv2D layer,
+        /// or a Conv2DTranspose layer when transpose is set.
         /// </summary>
-        internal static void SolveConvolution(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level,
-            Func<Guid, int, List<int>, List<int>, PaddingType, List<Layer>, ActivationType, Tensorflow.IInitializer, Tensorflow.IInitializer, Layer> make)
+        internal static void SolveConvolution(IGH_DataAccess DA, out string msg, out GH_RuntimeMessageLevel level, bool transpose)
         {
             msg = "";
             level = GH_RuntimeMessageLevel.Warning;
@@ -143,8 +143,16 @@ namespace Pug.GUI
             ActivationType activation = GetActivationType(DA, 5);
             var kernel_initializer = GetInitializer(DA, 6, ref msg);
             var bias_initializer = GetInitializer(DA, 8, ref msg);
-            DA.SetData(0, make(parent.ID, filters, DA.GetDataList(2, kernel_size) ? kernel_size : null, DA.GetDataList(3, strides) ? strides : null,
-                (PaddingType)padding, upstream, activation, kernel_initializer, bias_initializer));
+            if (!DA.GetDataList(2, kernel_size))
+                kernel_size = null;
+            if (!DA.GetDataList(3, strides))
+                strides = null;
+            if (transpose)
+                DA.SetData(0, new Conv2DTransposeLayer(parent.ID, filters, kernel_size, strides, Conv2DTransposeLayer.GetPadding((PaddingType)padding), upstream,
+                    Layer.GetActivation(activation), activation, kernel_initializer, bias_initializer));
+            else
+                DA.SetData(0, new Conv2DLayer(parent.ID, filters, kernel_size, strides, Conv2DLayer.GetPadding((PaddingType)padding), upstream,
+                    Layer.GetActivation(activation), activation, kernel_initializer, bias_initializer));
         }
 
         public override GH_Exposure Exposure { get { return GH_Exposure.secondary; } }

@@ -70,12 +70,6 @@ namespace Pug.GUI
         }
 
         /// <summary>
-        /// The Exposure property controls where in the panel a component icon 
-        /// will appear. There are seven possible locations (primary to septenary), 
-        /// each of which can be combined with the GH_Exposure.obscure flag, which 
-        /// ensures the component will only be visible on panel dropdowns.
-        /// </summary>
-        /// <summary>
         /// Reads a unit's agent and input tensor. Weights from a given path load into a copy of
         /// the agent: the agent received is shared with other components.
         /// </summary>
@@ -97,6 +91,12 @@ namespace Pug.GUI
             return true;
         }
 
+        /// <summary>
+        /// The Exposure property controls where in the panel a component icon 
+        /// will appear. There are seven possible locations (primary to septenary), 
+        /// each of which can be combined with the GH_Exposure.obscure flag, which 
+        /// ensures the component will only be visible on panel dropdowns.
+        /// </summary>
         public override GH_Exposure Exposure => GH_Exposure.primary;
 
         /// <summary>

@@ -170,20 +170,19 @@ namespace Pug.GUI
             GH_Pug x_pug = new GH_Pug();
             GH_Pug y_pug = new GH_Pug();
             List<string> labels = new List<string>();
-            if (!DA.GetData(0, ref run) || !DA.GetData(1, ref x_pug) || !(x_pug.Value is Tensor x) ||
-                !DA.GetData(2, ref y_pug) || !(y_pug.Value is Tensor y) || !DA.GetDataList(3, labels))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref run)) return;
+            if (!DA.GetData(1, ref x_pug)) return;
+            Tensor x = (Tensor)x_pug.Value;
+            if (!DA.GetData(2, ref y_pug)) return;
+            Tensor y = (Tensor)y_pug.Value;
+            if (!DA.GetDataList(3, labels)) return;
 
             List<int> hidden = new List<int>();
             DA.GetDataList(4, hidden);
             GH_Pug ann_pug = new GH_Pug();
-            if (DA.GetData(5, ref ann_pug) && ann_pug.Value is ANN ann)
+            if (DA.GetData(5, ref ann_pug))
             {
-                if (!agent.CreateAgent(ann, labels, x, out msg))
+                if (!agent.CreateAgent((ANN)ann_pug.Value, labels, x, out msg))
                     return;
             }
             else

@@ -77,12 +77,9 @@ namespace Pug.GUI
             level = GH_RuntimeMessageLevel.Warning;
             GH_Pug pug = new GH_Pug();
             double value = 0;
-            if (!DA.GetData(0, ref pug) || !(pug.Value is Tensor tensor) || !DA.GetData(1, ref value))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref pug)) return;
+            Tensor tensor = (Tensor)pug.Value;
+            if (!DA.GetData(1, ref value)) return;
 
             DA.SetData(0, new Tensor(operation(tensor.Array, (float)value)));
         }

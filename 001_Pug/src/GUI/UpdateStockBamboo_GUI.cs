@@ -13,7 +13,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class UpdateStockBamboo_GUI : SubComponent
+    public class UpdateStockBamboo_GUI : global::Pug.UIWidgets.SubComponent
     {
         public override string name()
         {
@@ -55,15 +55,11 @@ namespace Pug.GUI
             GH_Pug pug = new GH_Pug();
             List<GH_Pug> pugs = new List<GH_Pug>();
             List<int> indices = new List<int>();
-            DA.GetDataList(1, pugs);
-            DA.GetDataList(2, indices);
-            List<Member> members = pugs.Select(p => p.Value as Member).ToList();
-            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Bamboo stock) || members.Contains(null) || members.Count != indices.Count || indices.Any(i => i < 0 || i >= stock.Culms.Count))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref pug)) return;
+            Stock_Bamboo stock = (Stock_Bamboo)pug.Value;
+            if (!DA.GetDataList(1, pugs)) return;
+            List<Member> members = pugs.Select(p => (Member)p.Value).ToList();
+            if (!DA.GetDataList(2, indices)) return;
 
             Stock_Bamboo updated = Cut(stock, members, indices, out double reward);
             if (updated == null)
@@ -78,8 +74,8 @@ namespace Pug.GUI
 
         /// <summary>
         /// Cuts each member from the culm at its index; null when one does not fit. The stock
-        /// received is shared with other components, so the cuts go to a copy, whose culms get new
-        /// Available lists.
+        /// received is shared with other components, so the cuts go to a copy, in which each culm
+        /// that is cut gets a new Available list.
         /// </summary>
         internal static Stock_Bamboo Cut(Stock_Bamboo stock, List<Member> members, List<int> indices, out double reward)
         {

@@ -4,6 +4,7 @@ using System.Drawing;
 
 using Grasshopper.Kernel;
 
+using Pug.Agents;
 using Pug.Utilities;
 using Pug.UIWidgets;
 using Pug.Material_Circularity;
@@ -78,12 +79,11 @@ namespace Pug.GUI
             GH_Pug pug = new GH_Pug();
             GH_Pug gh_member = new GH_Pug();
             int index = 0;
-            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Bamboo stock) || !DA.GetData(1, ref gh_member) || !(gh_member.Value is Member member) || !DA.GetData(2, ref index) || index < 0 || index >= stock.Culms.Count)
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref pug)) return;
+            Stock_Bamboo stock = (Stock_Bamboo)pug.Value;
+            if (!DA.GetData(1, ref gh_member)) return;
+            Member member = (Member)gh_member.Value;
+            if (!DA.GetData(2, ref index)) return;
 
             Stock_Bamboo updated = UpdateStockBamboo_GUI.Cut(stock, new List<Member> { member }, new List<int> { index }, out double reward);
             if (updated == null)

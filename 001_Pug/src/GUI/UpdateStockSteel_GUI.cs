@@ -13,7 +13,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class UpdateStockSteel_GUI : SubComponent
+    public class UpdateStockSteel_GUI : global::Pug.UIWidgets.SubComponent
     {
         private readonly object Runtimemessage;
 
@@ -57,14 +57,10 @@ namespace Pug.GUI
             GH_Pug pug = new GH_Pug();
             List<double> lengths = new List<double>();
             List<int> indices = new List<int>();
-            DA.GetDataList(1, lengths);
-            DA.GetDataList(2, indices);
-            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Steel stock) || lengths.Count != indices.Count || indices.Any(i => i < 0 || i >= stock.Elements.Count))
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref pug)) return;
+            Stock_Steel stock = (Stock_Steel)pug.Value;
+            if (!DA.GetDataList(1, lengths)) return;
+            if (!DA.GetDataList(2, indices)) return;
 
             // The stock received is shared with other components, so its elements are copied.
             Stock_Steel updated = new Stock_Steel(stock.Elements.Select(e => new Element_Steel(e.Material, e.CroSec, e.InitialLength, e.RelativeWeight) { AvailableLength = e.AvailableLength }).ToList());

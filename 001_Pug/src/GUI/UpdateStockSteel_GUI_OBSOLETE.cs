@@ -56,11 +56,6 @@ namespace Pug.GUI
         {
             msg = "";
             level = GH_RuntimeMessageLevel.Blank;
-            GH_Pug pug = new GH_Pug();
-            if (DA.GetData(0, ref pug))
-            {
-                DA.SetData(0, pug);
-            }
         }
     }
 }

@@ -7,10 +7,9 @@ using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
 using Pug.Material_Circularity;
-using Pug.UIWidgets;
 namespace Pug.GUI
 {
-    public class UpdateStock_GUI : GH_SwitcherComponent
+    public class UpdateStock_GUI : global::Pug.UIWidgets.GH_SwitcherComponent
     {
         public override string UnitMenuName
         {
@@ -19,7 +18,7 @@ namespace Pug.GUI
 
         protected override string DefaultEvaluationUnit => subcomponents_[0].name();
 
-        List<SubComponent> subcomponents_ = new List<SubComponent>();
+        List<global::Pug.UIWidgets.SubComponent> subcomponents_ = new List<global::Pug.UIWidgets.SubComponent>();
 
         public UpdateStock_GUI() : base("Update Stock", "Update",
                 "Update stock by using a certain element for the provided structural member.",
@@ -43,7 +42,7 @@ namespace Pug.GUI
 
         }
 
-        protected override void RegisterEvaluationUnits(EvaluationUnitManager mngr)
+        protected override void RegisterEvaluationUnits(global::Pug.UIWidgets.EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new UpdateStockSteel_GUI());
             subcomponents_.Add(new UpdateStockBamboo_GUI());
@@ -54,11 +53,11 @@ namespace Pug.GUI
             }
         }
 
-        protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
+        protected override void SolveInstance(IGH_DataAccess DA, global::Pug.UIWidgets.EvaluationUnit unit)
         {
             if (unit != null)
             {
-                foreach (SubComponent c in subcomponents_)
+                foreach (global::Pug.UIWidgets.SubComponent c in subcomponents_)
                 {
                     if (unit.Name.Equals(c.name()))
                     {

@@ -12,7 +12,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class ValidElementsBamboo_GUI : SubComponent
+    public class ValidElementsBamboo_GUI : global::Pug.UIWidgets.SubComponent
     {
         public override string name()
         {
@@ -56,16 +56,11 @@ namespace Pug.GUI
             List<int> s = new List<int>();
             List<int> s0 = new List<int>();
             List<int> s1 = new List<int>();
-            DA.GetDataList(1, s);
-            DA.GetDataList(2, s0);
-            DA.GetDataList(3, s1);
-            // Culm.Check needs two or more points, each with both widths.
-            if (!DA.GetData(0, ref pug) || !(pug.Value is Stock_Bamboo stock) || s.Count < 2 || s0.Count != s.Count || s1.Count != s.Count)
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetData(0, ref pug)) return;
+            Stock_Bamboo stock = (Stock_Bamboo)pug.Value;
+            if (!DA.GetDataList(1, s)) return;
+            if (!DA.GetDataList(2, s0)) return;
+            if (!DA.GetDataList(3, s1)) return;
 
             Member member = new Member(0, s, s0, s1);
             DA.SetDataList(0, Enumerable.Range(0, stock.Culms.Count).Where(i => stock.Culms[i].Check(member).Count > 0));

@@ -14,7 +14,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class ValidElementsSteel_GUI : SubComponent
+    public class ValidElementsSteel_GUI : global::Pug.UIWidgets.SubComponent
     {
         private readonly object Runtimemessage;
 
@@ -58,14 +58,10 @@ namespace Pug.GUI
             List<Line> lines = new List<Line>();
             List<int> crosecs = new List<int>();
             GH_Pug pug = new GH_Pug();
-            DA.GetDataList(0, lines);
-            DA.GetDataList(1, crosecs);
-            if (!DA.GetData(2, ref pug) || !(pug.Value is Stock_Steel stock) || stock.CroSecs == null || lines.Count != crosecs.Count)
-            {
-                msg = "Check input values. ";
-                level = GH_RuntimeMessageLevel.Error;
-                return;
-            }
+            if (!DA.GetDataList(0, lines)) return;
+            if (!DA.GetDataList(1, crosecs)) return;
+            if (!DA.GetData(2, ref pug)) return;
+            Stock_Steel stock = (Stock_Steel)pug.Value;
 
             List<Member_Steel> members = lines.Select((line, i) => new Member_Steel(i, crosecs[i], line.Length)).ToList();
             GH_Structure<GH_Integer> elements = new GH_Structure<GH_Integer>();

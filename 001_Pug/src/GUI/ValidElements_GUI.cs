@@ -4,12 +4,11 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 
 using Pug.Material_Circularity;
-using Pug.UIWidgets;
 
 
 namespace Pug.GUI
 {
-    public class ValidElements_GUI : GH_SwitcherComponent
+    public class ValidElements_GUI : global::Pug.UIWidgets.GH_SwitcherComponent
     {
         public override string UnitMenuName
         {
@@ -18,7 +17,7 @@ namespace Pug.GUI
 
         protected override string DefaultEvaluationUnit => subcomponents_[0].name();
 
-        List<SubComponent> subcomponents_ = new List<SubComponent>();
+        List<global::Pug.UIWidgets.SubComponent> subcomponents_ = new List<global::Pug.UIWidgets.SubComponent>();
 
         public ValidElements_GUI() : base("Valid Elements", "Valid",
                 "Get valid elements for a certain part of the structure.",
@@ -42,7 +41,7 @@ namespace Pug.GUI
 
         }
 
-        protected override void RegisterEvaluationUnits(EvaluationUnitManager mngr)
+        protected override void RegisterEvaluationUnits(global::Pug.UIWidgets.EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new ValidElementsSteel_GUI());
             subcomponents_.Add(new ValidElementsBamboo_GUI());
@@ -53,11 +52,11 @@ namespace Pug.GUI
             }
         }
 
-        protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
+        protected override void SolveInstance(IGH_DataAccess DA, global::Pug.UIWidgets.EvaluationUnit unit)
         {
             if (unit != null)
             {
-                foreach (SubComponent c in subcomponents_)
+                foreach (global::Pug.UIWidgets.SubComponent c in subcomponents_)
                 {
                     if (unit.Name.Equals(c.name()))
                     {
