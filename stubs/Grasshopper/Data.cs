@@ -18,8 +18,6 @@ namespace Grasshopper.Kernel.Data
             indices = args.Length == 0 ? new[] { 0 } : (int[])args.Clone();
         }
 
-        public int[] Indices => (int[])indices.Clone();
-
         public int CompareTo(GH_Path other)
         {
             for (int i = 0; i < Math.Min(indices.Length, other.indices.Length); i++)
@@ -28,8 +26,6 @@ namespace Grasshopper.Kernel.Data
             return indices.Length.CompareTo(other.indices.Length);
         }
 
-        public override bool Equals(object obj) => obj is GH_Path other && CompareTo(other) == 0;
-        public override int GetHashCode() => indices.Aggregate(17, (h, i) => h * 31 + i);
         public override string ToString() => "{" + string.Join(";", indices) + "}";
     }
 
@@ -48,9 +44,7 @@ namespace Grasshopper.Kernel.Data
 
         public IList<GH_Path> Paths => branches.Keys;
         public IList<List<T>> Branches => branches.Values;
-        public int PathCount => branches.Count;
         public int DataCount => branches.Values.Sum(b => b.Count);
-        public bool IsEmpty => DataCount == 0;
 
         public List<T> EnsurePath(GH_Path path)
         {

@@ -19,7 +19,6 @@ namespace Grasshopper
         internal GH_ObjectProxy(Type type, GH_Component sample)
         {
             Type = type;
-            Guid = sample.ComponentGuid;
             Name = sample.Name;
             Category = sample.Category;
             SubCategory = sample.SubCategory;
@@ -27,7 +26,6 @@ namespace Grasshopper
         }
 
         public Type Type { get; }
-        public Guid Guid { get; }
         public string Name { get; }
         public string Category { get; }
         public string SubCategory { get; }
@@ -44,7 +42,6 @@ namespace Grasshopper
         readonly List<GH_AssemblyInfo> libraries = new List<GH_AssemblyInfo>();
         readonly List<GH_ObjectProxy> proxies = new List<GH_ObjectProxy>();
 
-        public IList<GH_AssemblyInfo> Libraries => libraries.AsReadOnly();
         public IList<GH_ObjectProxy> ObjectProxies => proxies.AsReadOnly();
 
         /// <summary>Loads a .gha file: its assembly info and every component it holds.</summary>
@@ -93,11 +90,6 @@ namespace Grasshopper
             {
                 return e.Types.Where(t => t != null);
             }
-        }
-
-        public GH_Component EmitObject(Guid id)
-        {
-            return proxies.FirstOrDefault(p => p.Guid == id)?.CreateInstance();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Grasshopper.Kernel
 {
     public enum GH_Exposure { hidden = -1, primary = 2, secondary = 4, tertiary = 8, quarternary = 16 }
 
-    public enum GH_RuntimeMessageLevel { Blank, Remark, Warning, Error }
+    public enum GH_RuntimeMessageLevel { Blank, Warning, Error }
 
     /// <summary>What a plug-in assembly tells about itself.</summary>
     public abstract class GH_AssemblyInfo
@@ -38,15 +38,11 @@ namespace Grasshopper.Kernel
         protected GH_DocumentObject(string name, string nickname, string description, string category, string subCategory)
         {
             Name = name;
-            NickName = nickname;
-            Description = description;
             Category = category;
             SubCategory = subCategory;
         }
 
         public string Name { get; set; }
-        public string NickName { get; set; }
-        public string Description { get; set; }
         public string Category { get; set; }
         public string SubCategory { get; set; }
         public abstract Guid ComponentGuid { get; }
@@ -103,8 +99,6 @@ namespace Grasshopper.Kernel
         {
             return messages.Where(m => m.Key == level).Select(m => m.Value).ToList();
         }
-
-        public GH_RuntimeMessageLevel RuntimeMessageLevel => messages.Count == 0 ? GH_RuntimeMessageLevel.Blank : messages.Max(m => m.Key);
 
         /// <summary>Fills the host's context menu of this component.</summary>
         public bool AppendMenuItems(ToolStripDropDown menu)
@@ -298,7 +292,7 @@ namespace Grasshopper.Kernel
         readonly HashSet<GH_DocumentObject> expired = new HashSet<GH_DocumentObject>();
 
         /// <summary>The file the document was saved to; null while unsaved.</summary>
-        public string FilePath { get; set; }
+        public string FilePath { get; }
         public IList<GH_DocumentObject> Objects => objects.AsReadOnly();
 
         public bool AddObject(GH_DocumentObject docObject, bool update)

@@ -10,7 +10,7 @@ namespace Grasshopper.Kernel
 {
     public enum GH_ParamAccess { item, list, tree }
 
-    public enum GH_DataMapping { None, Flatten, Graft }
+    public enum GH_DataMapping { None, Flatten }
 
     /// <summary>An input or output of a component: wires in, default data, and the data of the last solution.</summary>
     public interface IGH_Param

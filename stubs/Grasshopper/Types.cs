@@ -9,15 +9,9 @@ namespace Grasshopper.Kernel.Types
     /// <summary>A value that travels along a wire.</summary>
     public interface IGH_Goo
     {
-        bool IsValid { get; }
-        string TypeName { get; }
-        string TypeDescription { get; }
-        IGH_Goo Duplicate();
         object ScriptVariable();
         bool CastFrom(object source);
         bool CastTo<Q>(ref Q target);
-        bool Write(GH_IWriter writer);
-        bool Read(GH_IReader reader);
     }
 
     public abstract class GH_Goo<T> : IGH_Goo

@@ -25,8 +25,6 @@ namespace NumSharp
             foreach (double d in data)
                 yield return d;
         }
-
-        public override string ToString() => "[" + string.Join(", ", data) + "]";
     }
 
     public static class np

@@ -23,15 +23,15 @@ namespace Tensorflow
 
 namespace Tensorflow.Keras
 {
-    public delegate Tensor Activation(Tensor features, string name = null);
+    public delegate Tensor Activation(Tensor features);
 
     public class Activations
     {
-        public Activation Linear { get; } = (x, name) => x;
-        public Activation Relu { get; } = (x, name) => Ops.Relu(x);
-        public Activation Sigmoid { get; } = (x, name) => Ops.Sigmoid(x);
-        public Activation Softmax { get; } = (x, name) => Ops.Softmax(x);
-        public Activation Tanh { get; } = (x, name) => Ops.Tanh(x);
+        public Activation Linear { get; } = x => x;
+        public Activation Relu { get; } = x => Ops.Relu(x);
+        public Activation Sigmoid { get; } = x => Ops.Sigmoid(x);
+        public Activation Softmax { get; } = x => Ops.Softmax(x);
+        public Activation Tanh { get; } = x => Ops.Tanh(x);
     }
 
     public class KerasInterface

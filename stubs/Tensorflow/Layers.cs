@@ -112,8 +112,8 @@ namespace Tensorflow.Keras.Layers
             Supported(data_format == null || data_format == "channels_last", $"Data format '{data_format}'");
 
         public Layer Dense(int units, Activation activation = null, IInitializer kernel_initializer = null,
-            bool use_bias = true, IInitializer bias_initializer = null, string name = null) =>
-            new Dense(name, units, activation, use_bias, kernel_initializer, bias_initializer, true);
+            IInitializer bias_initializer = null) =>
+            new Dense(null, units, activation, true, kernel_initializer, bias_initializer, true);
 
         public Tensor dense(Tensor inputs, int units, Activation activation = null, bool use_bias = true,
             IInitializer kernel_initializer = null, IInitializer bias_initializer = null, bool trainable = true, string name = null) =>

@@ -86,11 +86,10 @@ namespace Tensorflow.Keras.Engine
             this.metrics = metrics;
         }
 
-        public void fit(NDArray x, NDArray y, int batch_size = -1, int epochs = 1, int verbose = 1,
-            float validation_split = 0f, bool shuffle = true)
+        public void fit(NDArray x, NDArray y, int batch_size = -1, int epochs = 1, int verbose = 1)
         {
             var history = new List<double>();
-            fit(x, y, ref history, batch_size, epochs, verbose, validation_split, shuffle);
+            fit(x, y, ref history, batch_size, epochs, verbose);
         }
 
         /// <summary>

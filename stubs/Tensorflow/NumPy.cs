@@ -130,12 +130,6 @@ namespace Tensorflow.NumPy
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-        /// <summary>Equal when shape and values are equal.</summary>
-        public override bool Equals(object obj) =>
-            obj is NDArray o && dimsArr.SequenceEqual(o.dimsArr) && data.SequenceEqual(o.data);
-
-        public override int GetHashCode() => data.Length == 0 ? 0 : data[0].GetHashCode() ^ data.Length;
-
         private float AsScalar()
         {
             if (data.Length != 1)
@@ -160,7 +154,6 @@ namespace Tensorflow.NumPy
         public static NDArray operator >(NDArray a, float b) => Compare(a, b, true);
         public static NDArray operator <(NDArray a, float b) => Compare(a, b, false);
 
-        public static NDArray operator +(NDArray a, NDArray b) => From(Ops.Binary(a, b, '+'));
         public static NDArray operator -(NDArray a, NDArray b) => From(Ops.Binary(a, b, '-'));
         public static NDArray operator *(NDArray a, NDArray b) => From(Ops.Binary(a, b, '*'));
         public static NDArray operator /(NDArray a, NDArray b) => From(Ops.Binary(a, b, '/'));
@@ -169,9 +162,6 @@ namespace Tensorflow.NumPy
         public static NDArray operator *(NDArray a, float b) => From(Ops.Binary(a, Scalar(b), '*'));
         public static NDArray operator /(NDArray a, float b) => From(Ops.Binary(a, Scalar(b), '/'));
         public static NDArray operator +(float a, NDArray b) => From(Ops.Binary(Scalar(a), b, '+'));
-        public static NDArray operator -(float a, NDArray b) => From(Ops.Binary(Scalar(a), b, '-'));
-        public static NDArray operator *(float a, NDArray b) => From(Ops.Binary(Scalar(a), b, '*'));
-        public static NDArray operator /(float a, NDArray b) => From(Ops.Binary(Scalar(a), b, '/'));
     }
 
     public static class np

@@ -33,13 +33,10 @@ namespace Tensorflow
             this.dims = (long[])dims.Clone();
         }
 
-        public int ndim => dims.Length;
-
         public long this[int index] => dims[index];
 
         public static implicit operator Shape(int dim) => new Shape(dim);
         public static implicit operator Shape(long dim) => new Shape(dim);
-        public static implicit operator Shape(int[] dims) => new Shape(dims);
         public static implicit operator Shape((int, int) dims) => new Shape(dims.Item1, dims.Item2);
         public static implicit operator Shape((long, long) dims) => new Shape(dims.Item1, dims.Item2);
 
