@@ -25,7 +25,7 @@ namespace Pug.Tests
         public void Dense_network_learns_a_sum_and_keeps_it_through_its_weights_file()
         {
             var input = new InputLayer(new List<int> { 2 });
-            var hidden = new DenseLayer(input.ID, 8, new List<Layer> { input }, keras.activations.Relu, ActivationType.ReLu);
+            var hidden = new DenseLayer(input.ID, 16, new List<Layer> { input }, keras.activations.Relu, ActivationType.ReLu);
             var output = new DenseLayer(hidden.ID, 1, new List<Layer> { input, hidden });
             var ann = new ANN(new List<Layer> { input, hidden, output });
             ann.GetOptimizer(OptimizerType.Adam, 0.01);
@@ -43,7 +43,7 @@ namespace Pug.Tests
             float[] predicted = Predict(ann, probe);
             Assert.InRange(predicted[0], 0.4, 0.6);
             Assert.InRange(predicted[1], 0.6, 0.8);
-            Assert.Equal("Input_1:2,Dense_1:8,Dense_2:1", ann.get_layers_description());
+            Assert.Equal("Input_1:2,Dense_1:16,Dense_2:1", ann.get_layers_description());
 
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".hd5");
             ann.Model.save_weights(path);

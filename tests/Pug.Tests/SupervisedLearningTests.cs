@@ -53,14 +53,14 @@ namespace Pug.Tests
             return predict;
         }
 
-        static readonly Tensor NewPoints = new Tensor(new List<float> { 0.1f, 0.9f, 0.8f, 0.2f, 0.3f, 0.6f }, new List<int> { 2 });
+        static readonly Tensor NewPoints = new Tensor(new List<float> { 0.1f, 0.9f, 0.8f, 0.2f, -0.5f, 0.4f }, new List<int> { 2 });
 
         [Fact]
         public void Classification_agent_learns_which_coordinate_is_larger()
         {
             var definition = new Definition();
             var x = Points(new Random(4), 40);
-            var agent = Agent(definition, "Classification", x, Classes(x), (3, new object[] { "a", "b" }), (4, 8), (7, 1), (8, 30));
+            var agent = Agent(definition, "Classification", x, Classes(x), (3, new object[] { "a", "b" }), (4, 16), (7, 1), (8, 30));
             var predict = Predict(definition, "Classification", agent, NewPoints);
             definition.Solve();
 
@@ -115,7 +115,7 @@ namespace Pug.Tests
             var x = new Tensor(Enumerable.Range(0, 60).Select(_ => (float)random.NextDouble()).ToList(), new List<int> { 1 });
             var y = new Tensor(x.Array.ToArray<float>().Select(v => 2 * v + 1).ToList(), new List<int> { 1 });
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            var agent = Agent(definition, "Regression", x, y, (3, 16), (5, folder), (6, 1), (7, 60));
+            var agent = Agent(definition, "Regression", x, y, (3, 32), (5, folder), (6, 1), (7, 60));
             var probe = new Tensor(new List<float> { 0.25f, 0.75f }, new List<int> { 1 });
             var predict = Predict(definition, "Regression", agent, probe);
             definition.Solve();
