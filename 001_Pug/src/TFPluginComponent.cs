@@ -44,8 +44,9 @@ namespace Pug
             if(!run)
                 return;
 
-            // TFWriter wraps the current Console.Out and replaces it, so everything written after
-            // this point, including by TFKeras.Run, goes through myWriter.
+            // TFWriter wraps the current Console.Out and replaces it until the run ends, so
+            // everything written meanwhile, including by TFKeras.Run, goes through myWriter.
+            System.IO.TextWriter previous = Console.Out;
             TFWriter myWriter = new TFWriter(Console.Out);
             Console.SetOut(myWriter);            
             Console.WriteLine("Hello world");
@@ -54,6 +55,7 @@ namespace Pug
             TFKeras.Run();                        
 
             myWriter.GetLines();   
+            Console.SetOut(previous);
         }
 
         protected override System.Drawing.Bitmap Icon => null;

@@ -13,5 +13,10 @@ namespace Rhino
         {
             command_line.WriteLine(message);
         }
+
+        public static void Write(string message)
+        {
+            command_line.Write(message);
+        }
     }
 }

@@ -73,6 +73,15 @@ namespace Pug.Tests
                 Assert.Equal(3, Definition.Values(gan, 1).Count);
                 Assert.Equal(3, Definition.Values(gan, 2).Count);
                 Assert.True(File.Exists(Path.Combine(dir, "Generator_Model.hd5")));
+
+                var agent = Definition.Value<Agents.GANAgent>(gan, 0);
+                agent.Save(Path.Combine(dir, "new"));
+                Assert.True(File.Exists(Path.Combine(dir, "new", "Generator_Model.hd5")));
+                List<double> generator = new List<double>(), discriminator = new List<double>();
+                var images = new Tensor(Enumerable.Repeat(0.5f, 16 * 64).ToList(), new List<int> { 8, 8, 1 });
+                agent.Train(images.Array, ref generator, ref discriminator, 8, 2, keep_all_models: true);
+                agent.Save(Path.Combine(dir, "gan.hd5"));
+                Assert.True(File.Exists(Path.Combine(dir, "gan_1.hd5")) && File.Exists(Path.Combine(dir, "gan_2.hd5")));
             }
             finally
             {

@@ -117,6 +117,18 @@ namespace Pug.Tests
 
             Assert.Equal(new[] { 0, 0, 0 }, env.find_next_state(ref done, ref reward));
             Assert.False(done);
+
+            // Member 0 fits neither culm, so the search moves on to member 1, which fits culm 0.
+            var tooLong = new Member(0, new List<int> { 0, 400 }, new List<int> { 5, 5 }, new List<int> { 5, 5 });
+            env = new StructureEnv(new List<Culm> { NewCulm(), NewCulm() }, new List<Member> { tooLong, NewMember() }, 10);
+            Assert.Equal(new[] { 1, 0, 0, 0 }, env.find_next_state(ref done, ref reward));
+            Assert.False(done);
+
+            // The move limit is reached while passing member 1, which is found: the search ends.
+            env = new StructureEnv(new List<Culm> { NewCulm() }, new List<Member> { tooLong, NewMember() }, 1) { CurrentMember = 1 };
+            env.MembersFound[0, 1] = 1;
+            Assert.Equal(new[] { 0, 0, 0, 0 }, env.find_next_state(ref done, ref reward));
+            Assert.True(done);
         }
 
         [Fact]

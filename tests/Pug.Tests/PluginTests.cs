@@ -1,15 +1,47 @@
+using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using GH_IO.Serialization;
 using Grasshopper;
 using Grasshopper.Kernel;
 using Pug.GUI;
+using Pug.Utilities;
 using Xunit;
 
 namespace Pug.Tests
 {
+    [Serializable]
+    public class ForeignPug : IGrassPug { }
+
     public class PluginTests
     {
+        class Archive : GH_IReader
+        {
+            public string Stored;
+
+            public bool TryGetString(string item_name, ref string item_value)
+            {
+                item_value = Stored;
+                return true;
+            }
+        }
+
+        [Fact]
+        public void Stored_pug_value_takes_only_plugin_types_and_an_empty_one_shows_its_type()
+        {
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new ForeignPug());
+            var pug = new GH_Pug();
+
+            Assert.Throws<SerializationException>(() => pug.Read(new Archive { Stored = Convert.ToBase64String(stream.ToArray()) }));
+            Assert.Null(pug.Value);
+            Assert.Equal("Pug", pug.ToString());
+        }
+
         [Fact]
         public void Plugin_loads_and_every_component_constructs_with_its_icon()
         {

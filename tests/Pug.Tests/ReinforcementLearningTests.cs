@@ -68,12 +68,13 @@ namespace Pug.Tests
 
         /// <summary>
         /// Five solves of a memory with minimum size 3 and target update 2: the model trains from
-        /// the third transition on, and the target takes its weights at the second training.
+        /// the third transition on, and the target, which starts as the model, takes its weights
+        /// again at the second training.
         /// </summary>
         static void AssertTrainedAndCopied(List<float[]> models, List<float[]> targets)
         {
             Assert.Equal(new[] { false, false, true, true, true }, Enumerable.Range(1, 5).Select(i => !models[i].SequenceEqual(models[i - 1])));
-            Assert.Equal(new[] { false, false, false, true, false }, Enumerable.Range(1, 5).Select(i => targets[i].SequenceEqual(models[i])));
+            Assert.Equal(new[] { true, true, false, true, false }, Enumerable.Range(1, 5).Select(i => targets[i].SequenceEqual(models[i])));
         }
 
         [Fact]
@@ -86,6 +87,7 @@ namespace Pug.Tests
             Assert.NotNull(Definition.Value<CartPoleEnv>(reset, 0));
             Assert.Equal(4, Definition.Values(reset, 1).Count);
             Assert.All(Definition.Values(reset, 1), v => Assert.InRange((double)v, -0.05, 0.05));
+            Assert.Equal(new[] { 1f, 2f, 3f }, Utilities.Helper.numSharpNDArray_to_sciSharpNDArray(NumSharp.np.array(1.0, 2.0, 3.0)).ToArray<float>());
         }
 
         [Fact]
@@ -313,6 +315,20 @@ namespace Pug.Tests
 
             Assert.Equal(new object[] { true }, Definition.Values(simulate, 3));
             Assert.Equal(new object[] { 0, 2, 2 }, Definition.Values(policy, 0));
+
+            // A tree that nothing has simulated yet has only its root.
+            var unsimulated = new Definition();
+            var empty = unsimulated.Place(new CreateTree_GUI());
+            Definition.Set(empty, 0, true);
+            Definition.Set(empty, 1, 30);
+            Definition.Set(empty, 2, false);
+            var root = unsimulated.Place(new TreePolicy_GUI());
+            Definition.Wire(empty, 0, root, 0);
+            unsimulated.Solve();
+            Definition.Set(empty, 0, false);
+            unsimulated.Solve();
+            Assert.Empty(Definition.Messages(root, GH_RuntimeMessageLevel.Error));
+            Assert.Empty(Definition.Values(root, 0));
         }
 
         [Fact]

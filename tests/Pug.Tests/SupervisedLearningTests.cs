@@ -114,7 +114,8 @@ namespace Pug.Tests
             var random = new Random(6);
             var x = new Tensor(Enumerable.Range(0, 60).Select(_ => (float)random.NextDouble()).ToList(), new List<int> { 1 });
             var y = new Tensor(x.Array.ToArray<float>().Select(v => 2 * v + 1).ToList(), new List<int> { 1 });
-            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            // A folder that does not exist yet: saving makes it.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             var agent = Agent(definition, "Regression", x, y, (3, 32), (5, folder), (6, 1), (7, 60));
             var probe = new Tensor(new List<float> { 0.25f, 0.75f }, new List<int> { 1 });
             var predict = Predict(definition, "Regression", agent, probe);
@@ -209,6 +210,10 @@ namespace Pug.Tests
 
             Assert.Contains("Hello world", output.ToString());
             Assert.Contains("Prediction for x = 0.5", output.ToString());
+            var writer = new TFWriter(output);
+            writer.Write("Epoch 1/1 ");
+            writer.Write('-');
+            Assert.EndsWith("Epoch 1/1 -", output.ToString());
         }
     }
 }

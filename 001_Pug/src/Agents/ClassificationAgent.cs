@@ -206,10 +206,13 @@ namespace Pug.Agents
         public override void Save(string path)
         {
             string file_path = "";
-            if (path.Substring(path.Length - 4, 4) == ".hd5")
+            if (path.EndsWith(".hd5"))
                 file_path = path;
-            else if (System.IO.Directory.Exists(path))
+            else
+            {
+                System.IO.Directory.CreateDirectory(path);
                 file_path = path+"\\"+ NeuralNetwork.Name+".hd5";
+            }
             NeuralNetwork.Model.save_weights(file_path);
         }
 
@@ -225,7 +228,7 @@ namespace Pug.Agents
 
         public string get_layers_units()
         {
-            if (NeuralNetwork == null || NeuralNetwork.ImplicitNetwork)
+            if (NeuralNetwork == null || !NeuralNetwork.ImplicitNetwork)
                 return "";
 
             string names = InputSize.ToString() + "_";

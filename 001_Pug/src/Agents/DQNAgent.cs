@@ -55,6 +55,7 @@ namespace Pug.Agents
 
             TargetlNetwork = new Neural_Networks.ANN(ModelNetwork);
             TargetlNetwork.CreateModel(name);
+            TargetlNetwork.CopyWeights(ModelNetwork);
             TargetlNetwork.Name = ModelNetwork.Name + "_Target";
 
 
@@ -73,6 +74,7 @@ namespace Pug.Agents
             ModelNetwork.CompileModel(loss: keras.losses.MeanSquaredError(), metrics: new string[] { "mae" });
             TargetlNetwork = new Neural_Networks.ANN(ModelNetwork);
             TargetlNetwork.CreateModel(ModelNetwork.Name);
+            TargetlNetwork.CopyWeights(ModelNetwork);
             TargetlNetwork.Name = ModelNetwork.Name + "_Target";
 
 
@@ -85,10 +87,13 @@ namespace Pug.Agents
         public override void Save(string path)
         {
             var file_path = "";
-            if(path.Substring(path.Length - 4, 4) == ".hd5")
+            if(path.EndsWith(".hd5"))
                 file_path = path;
-            else if(Directory.Exists(path))
+            else
+            {
+                Directory.CreateDirectory(path);
                 file_path = path + "\\" + ModelNetwork.Name + ".hd5";
+            }
 
             ModelNetwork.Model.save_weights(file_path);
         }
@@ -96,13 +101,13 @@ namespace Pug.Agents
         public override void Load(string file_path)
         {
             ModelNetwork.Model.load_weights(file_path);
+            TargetlNetwork.CopyWeights(ModelNetwork);
         }
 
         public int GetAction(NDArray state, double epsilon)
         {
             var action_next = 0;
 
-            Random random = new Random();
             if ((random.Next(0, 100) / 100.0) < epsilon)
             {
                 action_next = random.Next(0, number_actions);
@@ -210,7 +215,7 @@ namespace Pug.Agents
 
         public string get_layers_units()
         {
-            if (ModelNetwork == null || ModelNetwork.ImplicitNetwork)
+            if (ModelNetwork == null || !ModelNetwork.ImplicitNetwork)
                 return "";
 
             string description = observation_size + "_";
@@ -233,6 +238,8 @@ namespace Pug.Agents
         }
 
         int target_update_counter;
+
+        static readonly Random random = new Random();
 
         int number_actions;
 

@@ -44,6 +44,7 @@ namespace Pug.Agents
         int target_update_counter = 0;
         int number_actions = 0;
         int observation_size = 0;
+        static readonly Random rand = new Random();
         public DQNAgent_OLD(int input_size, List<int> hidden_siez, int output_size)
         {
             ModelName = "DQN";
@@ -55,6 +56,9 @@ namespace Pug.Agents
 
             ModelNetwork = CreateModel(input_size, hidden_siez, output_size);
             TargetlNetwork = CreateModel(input_size, hidden_siez, output_size);
+            string weight_path = Path.GetDirectoryName(Instances.ComponentServer.FindAssembly(new Pug().Id).Location) + "\\" + ModelName + "_weights";
+            ModelNetwork.save_weights(weight_path);
+            TargetlNetwork.load_weights(weight_path);
 
             Guid = Guid.NewGuid();
         }
@@ -68,6 +72,7 @@ namespace Pug.Agents
         public void Load(string file_path)
         {
             ModelNetwork.load_weights(file_path, by_name: false, skip_mismatch: false);
+            TargetlNetwork.load_weights(file_path, by_name: false, skip_mismatch: false);
         }
 
 
@@ -76,7 +81,6 @@ namespace Pug.Agents
         {
             int action = 0;
 
-            Random rand = new Random();
             int random_number = rand.Next(0, 100);
 
             if (random_number / 100d < epsilon)

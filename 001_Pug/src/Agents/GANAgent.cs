@@ -368,10 +368,13 @@ namespace Pug.Agents
         public override void Save(string path)
         {
             var file_path = "";
-            if (path.Substring(path.Length - 4, 4) == ".hd5")
+            if (path.EndsWith(".hd5"))
                 file_path = path;
-            else if (Directory.Exists(path))
+            else
+            {
+                Directory.CreateDirectory(path);
                 file_path = path + "\\" + Generator.Model.Name + ".hd5";
+            }
 
             if (TrainedGeneratorModels.Length == 1)
             {
@@ -381,7 +384,7 @@ namespace Pug.Agents
 
             for (int i = 0; i < TrainedGeneratorModels.Length; i++)
             {
-                TrainedGeneratorModels[i].save_weights(path + "\\" + Generator.Model.Name + "_" + (i + 1) + ".hd5");
+                TrainedGeneratorModels[i].save_weights(file_path.Substring(0, file_path.Length - 4) + "_" + (i + 1) + ".hd5");
             }
         }
 

@@ -241,12 +241,13 @@ namespace Pug.Agents
         public override void Save(string path)
         {
             string file_path = "";
-            if (path.Substring(path.Length - 4, 4) == ".hd5")
+            if (path.EndsWith(".hd5"))
             {
                 file_path = path;
             }
-            else if (System.IO.Directory.Exists(path))
+            else
             {
+                System.IO.Directory.CreateDirectory(path);
                 file_path = path + "\\" + NeuralNetwork.Name + ".hd5";
             }
 
@@ -265,7 +266,7 @@ namespace Pug.Agents
 
         public string get_layers_units()
         {
-            if (NeuralNetwork == null || NeuralNetwork.ImplicitNetwork) return "";
+            if (NeuralNetwork == null || !NeuralNetwork.ImplicitNetwork) return "";
             string descr = InputSize.ToString()+"_";
             for(int i=0; i<HiddenUnits.Count; i++)
             {

@@ -57,7 +57,7 @@ namespace Pug.GUI
 
             if (cp != null)
             {
-                ret = Helper.numSharpNDArray_to_list(cp.Reset());
+                ret = Helper.numSharpNDArray_to_list(reset ? cp.Reset() : cp.state);
             }
             DA.SetData(0, cp);
             DA.SetDataList(1, ret);

@@ -219,9 +219,9 @@ namespace Pug.GUI
             GH_Pug pug = new GH_Pug();
             DA.GetData(0, ref pug);
             if (!DA.GetData(0, ref pug)) return;
-            DQNAgent_OLD agent = (DQNAgent_OLD)pug.Value;
+            DQNAgent_OLD agent = pug.Value as DQNAgent_OLD;
 
-            if (agent.New)
+            if (agent != null && agent.New)
             {
                 int min = 100;
                 DA.GetData(10, ref min);
@@ -235,7 +235,7 @@ namespace Pug.GUI
                 agent.ReplayMemory = new ReplayMemory_OLD(batch, max, min);
                 agent.New = false;
             }
-            else if (agent.ReplayMemory==null||agent==null)
+            else if (agent==null||agent.ReplayMemory==null)
             {
                 return;
             }

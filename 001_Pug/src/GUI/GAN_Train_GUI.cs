@@ -145,7 +145,7 @@ namespace Pug.GUI
 
             // input tensor
             GH_Pug gh_inputs = new GH_Pug();
-            if (!DA.GetData(1, ref gh_inputs)||gh_inputs==null)
+            if (!DA.GetData(1, ref gh_inputs)||!(gh_inputs?.Value is Tensor))
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Input tensor is null.");
                 return;

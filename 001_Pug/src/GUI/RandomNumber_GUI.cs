@@ -6,7 +6,7 @@ namespace Pug.GUI
     public class RandomNumber_GUI : GH_Component
     {
         public RandomNumber_GUI() : base("Random Number", "Random",
-                "A different random number is genearated each time.",
+                "A random number is generated from the seed.",
                 "Pug", "6. Utilities")
         {
         }
@@ -27,11 +27,19 @@ namespace Pug.GUI
         {
             int min = 0;
             int max = 0;
+            int seed = 0;
 
             if (!DA.GetData(0, ref min)) { return; }
             if (!DA.GetData(1, ref max)) { return; }
+            if (!DA.GetData(2, ref seed)) { return; }
 
-            System.Random rnd = new System.Random();
+            if (min > max)
+            {
+                AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Minimum is greater than Maximum. ");
+                return;
+            }
+
+            System.Random rnd = new System.Random(seed);
             int random_number = rnd.Next(min, max + 1);
             DA.SetData(0, random_number);
         }

@@ -32,6 +32,7 @@ namespace Pug.GUI
             pManager.AddBooleanParameter("T", "Terminal State", "Terminal State", GH_ParamAccess.item);
             pManager.AddNumberParameter("R", "Reward", "Add reward in case of terminal state", GH_ParamAccess.item);
             pManager[3].Optional = true;
+            pManager[4].Optional = true;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Pug.GUI
             string message = "";
             GH_Pug gH_Pug = new GH_Pug();
             int batch = 0;
-            if (!DA.GetData(0, ref gH_Pug))
+            if (!DA.GetData(0, ref gH_Pug) || !(gH_Pug.Value is Tensor))
             {
                 message += "Input tensor is null. ";
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, message);

@@ -53,7 +53,7 @@ namespace Pug.GUI
             DA.GetData(1, ref count);
             int iterations = 0;
             Node currentNode = _mcts.Root;
-            while (iterations < count)
+            while (iterations < count && currentNode.Children.Count > 0)
             {
                 currentNode = currentNode.Children.OrderByDescending(i => i.Q).First();
                 if (currentNode.IsTerminalNode || currentNode.Children.Count == 0)
@@ -62,7 +62,7 @@ namespace Pug.GUI
                 }
                 iterations++;
             }
-            DA.SetDataList(0, (List<object>)currentNode.State);
+            DA.SetDataList(0, (System.Collections.IEnumerable)currentNode.State);
         }
 
         /// <summary>

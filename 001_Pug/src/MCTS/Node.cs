@@ -17,6 +17,10 @@ namespace Pug.MCTS
         /// The how many times the current node has been visited.
         /// </summary>
         private int _number_of_visists;
+        /// <summary>
+        /// One generator for every rollout, so picks made within the same clock tick still differ.
+        /// </summary>
+        private static readonly System.Random rnd = new System.Random();
 
         /// <summary>
         /// state of the current node.
@@ -143,7 +147,6 @@ namespace Pug.MCTS
         /// <returns>Next move to be evaluted</returns>
         public List<int> RolloutPolicy(List<List<int>> possilbe_moves)
         {
-            System.Random rnd = new System.Random();
             // Uniform pick; an empty list throws, because Next(0) returns 0 and index 0 is out of
             // range.
             return possilbe_moves[rnd.Next(possilbe_moves.Count)];

@@ -127,8 +127,8 @@ namespace Pug.Material_Circularity
 
         /// <summary>
         /// If the current pair is found, advances the member, wrapping, to the next unfound one for
-        /// this culm and restarts at culm 0. Otherwise moves to the next culm cyclically. Each step
-        /// counts as a move.
+        /// this culm and restarts at culm 0. Otherwise moves to the next culm cyclically, and from
+        /// the last culm on to the next member, wrapping. Each step counts as a move.
         /// </summary>
         public void switch_to_next_culm()
         {
@@ -136,7 +136,7 @@ namespace Pug.Material_Circularity
             {
                 while (this.MembersFound[CurrentCulm, CurrentMember % this.Members.Count] == 1)
                 {
-                    this.CurrentMember += 1;
+                    this.CurrentMember = (this.CurrentMember + 1) % this.Members.Count;
                     this.Move += 1;
                     if (this.Move >= this.MaxMoves)
                     {
@@ -149,9 +149,9 @@ namespace Pug.Material_Circularity
             }
             else
             {
-                if (CurrentCulm == this.Culms.Count)
+                if (CurrentCulm == this.Culms.Count - 1)
                 {
-                    this.CurrentMember += 1;
+                    this.CurrentMember = (this.CurrentMember + 1) % this.Members.Count;
                 }
                 this.CurrentCulm = (this.CurrentCulm + 1) % this.Culms.Count;
                 this.Move += 1;

@@ -30,8 +30,7 @@ namespace Pug.Neural_Networks
         {
             var ts = new Tensorflow.Tensor(new Tensorflow.Tensor(other.Array), true);  // Intermediate holder of the values in a tensorflow tensor
             Array = ts.numpy();   // Array holds the values contained in the tensor
-            // Shape is shared with other, so changing the list in place affects both tensors.
-            Shape = other.Shape;
+            Shape = new List<int>(other.Shape);
             BatchDim = other.BatchDim;
             Type = other.Type;
         }

@@ -31,6 +31,17 @@ namespace Pug.Utilities
             Rhino.RhinoApp.WriteLine(value);
         }
 
+        public override void Write(string value)
+        {
+            original?.Write(value);
+            Rhino.RhinoApp.Write(value);
+        }
+
+        public override void Write(char value)
+        {
+            Write(value.ToString());
+        }
+
         public string[] GetLines()
         {
             return lines.ToArray();

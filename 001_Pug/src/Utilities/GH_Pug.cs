@@ -16,7 +16,7 @@ namespace Pug.Utilities
             if (this.GetType().Assembly.FullName.Equals(assemblyName))
                 return this.GetType().Assembly.GetType(typeName);
             else
-                return null;
+                throw new SerializationException("A stored Pug object may only hold types of " + this.GetType().Assembly.GetName().Name + ", not " + typeName + ".");
         }
     }
 
@@ -67,7 +67,7 @@ namespace Pug.Utilities
 
         public override string ToString()
         {
-            return Value.ToString();
+            return Value != null ? Value.ToString() : TypeName;
         }
 
         public override bool Write(GH_IWriter writer)

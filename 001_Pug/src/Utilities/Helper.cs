@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using static Tensorflow.NumPy.np;
 using Tensorflow.NumPy;
 using Tensorflow;
@@ -12,7 +13,7 @@ namespace Pug.Utilities
 
             List<double> data = numSharpNDArray_to_list(numSharp_input_o);
             
-            return new NDArray(new float[] { (float)data[0], (float)data[1], (float)data[2], (float)data[3] });
+            return new NDArray(data.Select(d => (float)d).ToArray());
 		}
 
         public static List<double> numSharpNDArray_to_list(NumSharp.NDArray numSharp_input)

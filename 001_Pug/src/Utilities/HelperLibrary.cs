@@ -33,6 +33,8 @@ namespace Pug.Utilities
 
     public static class HelperLibrary
     {
+        static readonly Random rand = new Random();
+
         public static NDArray ToTFNDArray(this NumSharp.NDArray array)
         {
             float[] v = new float[array.size];
@@ -91,7 +93,6 @@ namespace Pug.Utilities
         public static int Choice(this NDArray distribution)
         {
             float v = 0;
-            Random rand = new Random();
             int n = (int)distribution.size;
             float[] cumulative_distribution = new float[n];
 
