@@ -26,6 +26,16 @@ namespace Pug.Tests
             return reset;
         }
 
+        /// <summary>A Create Tree of 30 simulations, not sequence independent, with Reset true.</summary>
+        static GH_Component Tree(Definition definition)
+        {
+            var create = definition.Place(new CreateTree_GUI());
+            Definition.Set(create, 0, true);
+            Definition.Set(create, 1, 30);
+            Definition.Set(create, 2, false);
+            return create;
+        }
+
         /// <summary>A DQN Agent of input 4 and output 2 that builds on the next solve.</summary>
         static GH_Component DqnAgent(Definition definition, params object[] hidden)
         {
@@ -287,10 +297,7 @@ namespace Pug.Tests
         {
             // Two moves of 1 or 2 after a start of 0; the reward of the end state is its sum / 4.
             var definition = new Definition();
-            var create = definition.Place(new CreateTree_GUI());
-            Definition.Set(create, 0, true);
-            Definition.Set(create, 1, 30);
-            Definition.Set(create, 2, false);
+            var create = Tree(definition);
             var simulate = definition.Place(new SimulateTree_GUI());
             Definition.Wire(create, 0, simulate, 0);
             var actions = ((Param_Integer)simulate.Params.Input[2]).PersistentData;
@@ -318,10 +325,7 @@ namespace Pug.Tests
 
             // A tree that nothing has simulated yet has only its root.
             var unsimulated = new Definition();
-            var empty = unsimulated.Place(new CreateTree_GUI());
-            Definition.Set(empty, 0, true);
-            Definition.Set(empty, 1, 30);
-            Definition.Set(empty, 2, false);
+            var empty = Tree(unsimulated);
             var root = unsimulated.Place(new TreePolicy_GUI());
             Definition.Wire(empty, 0, root, 0);
             unsimulated.Solve();
