@@ -42,7 +42,7 @@ namespace Pug.Tests
 
             Assert.Equal(new[] { typeof(InputLayer), typeof(Conv2DLayer), typeof(BatchNormalizationLayer), typeof(LeakyReLULayer),
                 typeof(MaxPooling2DLayer), typeof(UpSampling2DLayer), typeof(Conv2DTransposeLayer), typeof(FlattenLayer),
-                typeof(DropuotLayer), typeof(DenseLayer), typeof(ReshapeLayer) }, ann.Layers.Select(l => l.GetType()));
+                typeof(DropoutLayer), typeof(DenseLayer), typeof(ReshapeLayer) }, ann.Layers.Select(l => l.GetType()));
             ann.CreateModel("All");
             Assert.Equal(new long[] { -1, 4, 4, 1 }, ann.Model.Layers.Last().InboundNodes[0].Outputs.shape.dims);
             Assert.Equal(new long[] { -1, 8, 8, 1 }, ann.Model.Layers[6].InboundNodes[0].Outputs.shape.dims);

@@ -222,14 +222,14 @@ namespace Pug.Tests
 
             var probe = new object[] { 0.1, 0.2, 0.3, 0.4 };
             var models = new List<float[]> { Q(dqn, "ModelNetwork", probe) };
-            var targets = new List<float[]> { Q(dqn, "TargetlNetwork", probe) };
+            var targets = new List<float[]> { Q(dqn, "TargetNetwork", probe) };
             for (int i = 1; i <= 5; i++)
             {
                 Definition.Set(tensor, 0, state);
                 definition.Solve();
                 state = Definition.Values(step, 1).ToArray();
                 models.Add(Q(dqn, "ModelNetwork", probe));
-                targets.Add(Q(dqn, "TargetlNetwork", probe));
+                targets.Add(Q(dqn, "TargetNetwork", probe));
             }
 
             Assert.Same(dqn, Definition.Value<object>(memory, 0));
@@ -267,7 +267,7 @@ namespace Pug.Tests
 
             var probe = new object[] { 0.1, 0.2, 0.3, 0.4 };
             var models = new List<float[]> { Q(agent, "ModelNetwork", probe) };
-            var targets = new List<float[]> { Q(agent, "TargetlNetwork", probe) };
+            var targets = new List<float[]> { Q(agent, "TargetNetwork", probe) };
             for (int i = 1; i <= 5; i++)
             {
                 var state = new object[] { 0.1 * i, -0.1, 0.2, -0.2 };
@@ -277,7 +277,7 @@ namespace Pug.Tests
                 definition.Solve();
                 Assert.Equal(best, Definition.Value<int>(choose, 1));
                 models.Add(Q(agent, "ModelNetwork", probe));
-                targets.Add(Q(agent, "TargetlNetwork", probe));
+                targets.Add(Q(agent, "TargetNetwork", probe));
             }
 
             Assert.Same(agent, Definition.Value<object>(memory, 0));

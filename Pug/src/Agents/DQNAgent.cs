@@ -53,10 +53,10 @@ namespace Pug.Agents
 
             ModelNetwork.Name = ModelNetwork.Name + "_" + get_layers_units();
 
-            TargetlNetwork = new Neural_Networks.ANN(ModelNetwork);
-            TargetlNetwork.CreateModel(name);
-            TargetlNetwork.CopyWeights(ModelNetwork);
-            TargetlNetwork.Name = ModelNetwork.Name + "_Target";
+            TargetNetwork = new Neural_Networks.ANN(ModelNetwork);
+            TargetNetwork.CreateModel(name);
+            TargetNetwork.CopyWeights(ModelNetwork);
+            TargetNetwork.Name = ModelNetwork.Name + "_Target";
 
 
             ModelNetwork.Name = ModelNetwork.Name + "_Model";
@@ -72,10 +72,10 @@ namespace Pug.Agents
             ModelNetwork.CreateModel(ModelNetwork.Name);
             ModelNetwork.Model.summary();
             ModelNetwork.CompileModel(loss: keras.losses.MeanSquaredError(), metrics: new string[] { "mae" });
-            TargetlNetwork = new Neural_Networks.ANN(ModelNetwork);
-            TargetlNetwork.CreateModel(ModelNetwork.Name);
-            TargetlNetwork.CopyWeights(ModelNetwork);
-            TargetlNetwork.Name = ModelNetwork.Name + "_Target";
+            TargetNetwork = new Neural_Networks.ANN(ModelNetwork);
+            TargetNetwork.CreateModel(ModelNetwork.Name);
+            TargetNetwork.CopyWeights(ModelNetwork);
+            TargetNetwork.Name = ModelNetwork.Name + "_Target";
 
 
             ModelNetwork.Name = ModelNetwork.Name + "_Model";
@@ -101,7 +101,7 @@ namespace Pug.Agents
         public override void Load(string file_path)
         {
             ModelNetwork.Model.load_weights(file_path);
-            TargetlNetwork.CopyWeights(ModelNetwork);
+            TargetNetwork.CopyWeights(ModelNetwork);
         }
 
         public int GetAction(NDArray state, double epsilon)
@@ -186,7 +186,7 @@ namespace Pug.Agents
             var current_qs_list_y = ((Tensor)ModelNetwork.Model.Apply(current_states_x)).numpy();
 
             var new_current_states_x = np.concatenate(minibatch.Select(x => x.NewState).ToArray(), 0);
-            var future_qs_list_y = ((Tensor)TargetlNetwork.Model.Apply(new_current_states_x)).numpy();
+            var future_qs_list_y = ((Tensor)TargetNetwork.Model.Apply(new_current_states_x)).numpy();
 
             for (int index = 0; index < minibatch.Length; index++)
             {
@@ -208,7 +208,7 @@ namespace Pug.Agents
             target_update_counter += 1;
             if (target_update_counter >= UpdateTargetEvery)
             {
-                TargetlNetwork.CopyWeights(ModelNetwork);
+                TargetNetwork.CopyWeights(ModelNetwork);
                 target_update_counter = 0;
             }
         }
@@ -234,7 +234,7 @@ namespace Pug.Agents
 
         public override Model[] GetNeuralNetworks()
         {
-            return new Model[2] { ModelNetwork.Model, TargetlNetwork.Model};
+            return new Model[2] { ModelNetwork.Model, TargetNetwork.Model};
         }
 
         int target_update_counter;
@@ -255,7 +255,7 @@ namespace Pug.Agents
 
         public Neural_Networks.ANN ModelNetwork { get; set; }
 
-        public Neural_Networks.ANN TargetlNetwork { get; set; }
+        public Neural_Networks.ANN TargetNetwork { get; set; }
 
         public bool New { get; set; }
 

@@ -31,7 +31,7 @@ namespace Pug.Agents
 
         public Tensorflow.Keras.Engine.Model ModelNetwork { get; set; }
 
-        public Tensorflow.Keras.Engine.Model TargetlNetwork { get; set; }
+        public Tensorflow.Keras.Engine.Model TargetNetwork { get; set; }
 
         public bool New { get ; set; }
 
@@ -45,7 +45,7 @@ namespace Pug.Agents
         int number_actions = 0;
         int observation_size = 0;
         static readonly Random rand = new Random();
-        public DQNAgent_OLD(int input_size, List<int> hidden_siez, int output_size)
+        public DQNAgent_OLD(int input_size, List<int> hidden_sizes, int output_size)
         {
             ModelName = "DQN";
             Discount = 0.99;
@@ -54,11 +54,11 @@ namespace Pug.Agents
             Epochs = 1;
             New = true;
 
-            ModelNetwork = CreateModel(input_size, hidden_siez, output_size);
-            TargetlNetwork = CreateModel(input_size, hidden_siez, output_size);
+            ModelNetwork = CreateModel(input_size, hidden_sizes, output_size);
+            TargetNetwork = CreateModel(input_size, hidden_sizes, output_size);
             string weight_path = Path.GetDirectoryName(Instances.ComponentServer.FindAssembly(new Pug().Id).Location) + "\\" + ModelName + "_weights";
             ModelNetwork.save_weights(weight_path);
-            TargetlNetwork.load_weights(weight_path);
+            TargetNetwork.load_weights(weight_path);
 
             Guid = Guid.NewGuid();
         }
@@ -72,7 +72,7 @@ namespace Pug.Agents
         public void Load(string file_path)
         {
             ModelNetwork.load_weights(file_path, by_name: false, skip_mismatch: false);
-            TargetlNetwork.load_weights(file_path, by_name: false, skip_mismatch: false);
+            TargetNetwork.load_weights(file_path, by_name: false, skip_mismatch: false);
         }
 
 
@@ -130,7 +130,7 @@ namespace Pug.Agents
         public void CompileModel(float learning_rate)
         {
             ModelNetwork.compile(optimizer: keras.optimizers.Adam(learning_rate: learning_rate), loss: keras.losses.MeanSquaredError(), metrics: new[] { "mae" });
-            TargetlNetwork.compile(optimizer: keras.optimizers.Adam(learning_rate: learning_rate), loss: keras.losses.MeanSquaredError(), metrics: new[] { "mae" });
+            TargetNetwork.compile(optimizer: keras.optimizers.Adam(learning_rate: learning_rate), loss: keras.losses.MeanSquaredError(), metrics: new[] { "mae" });
         }
         
 
@@ -146,7 +146,7 @@ namespace Pug.Agents
 
             var new_state_batch = HelperLibrary.ToNDArray(minibatch.Select(x => x.NewState));
 
-            NDArray future_q_list = TargetlNetwork.Apply(new_state_batch).numpy();
+            NDArray future_q_list = TargetNetwork.Apply(new_state_batch).numpy();
             for (int i = 0; i < minibatch.Length; i++)
             {
                 float new_q = 0;
@@ -194,7 +194,7 @@ namespace Pug.Agents
                 }
                 
 
-                TargetlNetwork.load_weights(weight_path);
+                TargetNetwork.load_weights(weight_path);
                 target_update_counter = 0;
 
             }

@@ -56,7 +56,7 @@ namespace Pug.GUI
             // Without a rate nothing is dropped.
             double rate = 0;
             DA.GetData(1, ref rate);
-            DA.SetData(0, new DropuotLayer(parent.ID, rate, upstream));
+            DA.SetData(0, new DropoutLayer(parent.ID, rate, upstream));
         }
     }
 }

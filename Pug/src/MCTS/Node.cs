@@ -16,7 +16,7 @@ namespace Pug.MCTS
         /// <summary>
         /// The how many times the current node has been visited.
         /// </summary>
-        private int _number_of_visists;
+        private int _number_of_visits;
         /// <summary>
         /// One generator for every rollout, so picks made within the same clock tick still differ.
         /// </summary>
@@ -54,9 +54,9 @@ namespace Pug.MCTS
         /// Gets how many times the current node has been visited.
         /// </summary>
         /// <value>
-        /// visists
+        /// visits
         /// </value>
-        public double N { get {    return this._number_of_visists;    } }       
+        public double N { get {    return this._number_of_visits;    } }       
         /// <summary>
         /// Actions that have not been taken
         /// </summary>
@@ -109,7 +109,7 @@ namespace Pug.MCTS
             // The initial reward seeds Q, so a later backpropagated result only replaces it when
             // larger.
             this._results = reward;
-            this._number_of_visists = 0;
+            this._number_of_visits = 0;
             // The stack pops in reverse of the array: for [a, b, c], Expand yields c, then b, then
             // a.
             this.UntriedActions = new Stack<List<int>>(potential_new_states);
@@ -143,13 +143,13 @@ namespace Pug.MCTS
         /// <summary>
         /// Rollout the poli policy.
         /// </summary>
-        /// <param name="possilbe_moves">The possilbe moves.</param>
+        /// <param name="possible_moves">The possible moves.</param>
         /// <returns>Next move to be evaluted</returns>
-        public List<int> RolloutPolicy(List<List<int>> possilbe_moves)
+        public List<int> RolloutPolicy(List<List<int>> possible_moves)
         {
             // Uniform pick; an empty list throws, because Next(0) returns 0 and index 0 is out of
             // range.
-            return possilbe_moves[rnd.Next(possilbe_moves.Count)];
+            return possible_moves[rnd.Next(possible_moves.Count)];
            
         }
 
@@ -226,7 +226,7 @@ namespace Pug.MCTS
         {
             // Each call adds one visit to this node and every ancestor while Q keeps the maximum,
             // not a sum; recursion depth equals the node's depth.
-            this._number_of_visists += 1;
+            this._number_of_visits += 1;
             
             this._results = Math.Max(result, this._results);
 

@@ -68,11 +68,11 @@ namespace Pug.MCTS
         /// </summary>
         /// <param name="root">The root.</param>
         /// <param name="number_of_simulations">The number of simulations.</param>
-        /// <param name="sequence_independet">if set to <c>true</c> [sequence independet].</param>
-        public Tree(Node root, int number_of_simulations, bool sequence_independet) : this(root, number_of_simulations)
+        /// <param name="sequence_independent">if set to <c>true</c> [sequence independent].</param>
+        public Tree(Node root, int number_of_simulations, bool sequence_independent) : this(root, number_of_simulations)
         {
             // Runs the two-argument constructor first, then sets the flag.
-            SequenceIndependent = sequence_independet;
+            SequenceIndependent = sequence_independent;
         }
 
         /// <summary>

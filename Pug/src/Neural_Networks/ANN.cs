@@ -110,7 +110,7 @@ namespace Pug.Neural_Networks
                 { MaxPooling2DLayer.LayerName, 1 },
                 { Conv2DLayer.LayerName, 1 },
                 { FlattenLayer.LayerName, 1 },
-                { DropuotLayer.LayerName, 1 },
+                { DropoutLayer.LayerName, 1 },
                 { LeakyReLULayer.LayerName, 1 },
                 { Conv2DTransposeLayer.LayerName, 1 },
                 { ReshapeLayer.LayerName, 1 },

@@ -27,12 +27,12 @@ namespace Pug.Neural_Networks
         private Guid id;
         public override Guid ID { get { return id; } }
 
-        public BatchNormalizationLayer(Guid parent, double momentum, List<Layer> upstream_layyers = null)
+        public BatchNormalizationLayer(Guid parent, double momentum, List<Layer> upstream_layers = null)
         {
             Parent = parent;
             // The double from the component is narrowed to float for the library.
             Momentum = (float)momentum;
-            UpstreamLayers = upstream_layyers;
+            UpstreamLayers = upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)

@@ -39,14 +39,14 @@ namespace Pug.Neural_Networks
         /// ActivationType is kept on the base class alongside the resolved Activation. A null
         /// activation leaves the convolution output linear.
         /// </summary>
-        public Conv2DLayer(Guid parent, int filters,List<int> kernel_size = null, List<int> strides = null, string padding = "valid", List<Layer> upstream_layyers = null, Tensorflow.Keras.Activation activation = null, ActivationType activationtype = ActivationType.None, IInitializer kernel_initializer =null, IInitializer bias_initializer = null)
+        public Conv2DLayer(Guid parent, int filters,List<int> kernel_size = null, List<int> strides = null, string padding = "valid", List<Layer> upstream_layers = null, Tensorflow.Keras.Activation activation = null, ActivationType activationtype = ActivationType.None, IInitializer kernel_initializer =null, IInitializer bias_initializer = null)
         {
             Parent = parent;
             Filters = filters;
             KernelSize = kernel_size;
             Strides = strides;
             Padding = padding;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             Activation = activation;
             ActivationType = activationtype;
             KernelInitializer = kernel_initializer;

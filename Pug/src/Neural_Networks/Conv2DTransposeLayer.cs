@@ -40,14 +40,14 @@ namespace Pug.Neural_Networks
         /// Null kernel size or strides are passed on as null, so the library applies its own
         /// defaults. Padding is expected as "valid" or "same", the strings GetPadding produces.
         /// </summary>
-        public Conv2DTransposeLayer(Guid parent, int filters,List<int> kernel_size = null, List<int> strides = null, string padding = "valid", List<Layer> upstream_layyers = null, Tensorflow.Keras.Activation activation = null, ActivationType activationtype = ActivationType.None, IInitializer kernel_initializer =null, IInitializer bias_initializer = null) 
+        public Conv2DTransposeLayer(Guid parent, int filters,List<int> kernel_size = null, List<int> strides = null, string padding = "valid", List<Layer> upstream_layers = null, Tensorflow.Keras.Activation activation = null, ActivationType activationtype = ActivationType.None, IInitializer kernel_initializer =null, IInitializer bias_initializer = null) 
         {
             Parent = parent;
             Filters = filters;
             KernelSize = kernel_size;
             Strides = strides;
             Padding = padding;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             Activation = activation;
             ActivationType = activationtype;
             KernelInitializer = kernel_initializer;

@@ -34,11 +34,11 @@ namespace Pug.Neural_Networks
         /// <summary>
         /// Both Activation and ActivationType are kept. A null activation leaves the output linear.
         /// </summary>
-        public DenseLayer(Guid parent, int size,List<Layer> upstream_layyers = null, Tensorflow.Keras.Activation activation = null, ActivationType activationtype = ActivationType.None, IInitializer kernel_initializer=null, IInitializer bias_initializer=null)
+        public DenseLayer(Guid parent, int size,List<Layer> upstream_layers = null, Tensorflow.Keras.Activation activation = null, ActivationType activationtype = ActivationType.None, IInitializer kernel_initializer=null, IInitializer bias_initializer=null)
         {
             Parent = parent;
             Size = size;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             Activation = activation;
             ActivationType = activationtype;
             KernelInitializer = kernel_initializer;

@@ -27,10 +27,10 @@ namespace Pug.Neural_Networks
         private Guid id;
         public override Guid ID { get { return id; } }
 
-        public FlattenLayer(Guid parent, List<Layer> upstream_layyers = null)
+        public FlattenLayer(Guid parent, List<Layer> upstream_layers = null)
         {
             Parent = parent;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)

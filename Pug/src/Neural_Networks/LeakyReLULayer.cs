@@ -29,13 +29,13 @@ namespace Pug.Neural_Networks
         private Guid id;
         public override Guid ID { get { return id; } }
 
-        public LeakyReLULayer(Guid parent, double alpha, List<Layer> upstream_layyers = null)
+        public LeakyReLULayer(Guid parent, double alpha, List<Layer> upstream_layers = null)
         {
             Parent = parent;
             // Alpha is the slope for negatives: with 0.3, an input of -2 becomes -0.6, while
             // positive inputs pass unchanged. It is narrowed to float for the library.
             Alpha = (float)alpha;
-            UpstreamLayers = upstream_layyers;
+            UpstreamLayers = upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)

@@ -38,13 +38,13 @@ namespace Pug.Neural_Networks
         /// Pool size and strides are two-element lists for height and width. Null strides are
         /// passed on so the library picks its default.
         /// </summary>
-        public MaxPooling2DLayer(Guid parent, List<int> pool_size, List<int> strides = null, string padding = "valid", List<Layer> upstream_layyers = null)
+        public MaxPooling2DLayer(Guid parent, List<int> pool_size, List<int> strides = null, string padding = "valid", List<Layer> upstream_layers = null)
         {
             Parent = parent;
             PoolSize = pool_size;
             Strides = strides;
             Padding = padding;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)

@@ -23,13 +23,13 @@ namespace Pug.Neural_Networks
         private Guid id;
         public override Guid ID { get { return id; } }
 
-        public ReshapeLayer(Guid parent, int[] shape, List<Layer> upstream_layyers = null)
+        public ReshapeLayer(Guid parent, int[] shape, List<Layer> upstream_layers = null)
         {
             Parent = parent;
             // The shape excludes the batch dimension. Its product must equal the parent's
             // per-sample element count, so 784 inputs can become {28, 28, 1}.
             TargetShape = new Shape(shape);
-            UpstreamLayers = upstream_layyers;
+            UpstreamLayers = upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)

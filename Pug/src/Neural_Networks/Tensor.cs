@@ -121,10 +121,10 @@ namespace Pug.Neural_Networks
 
         public override string ToString()
         {
-            return "Tensor->" +"BatchDim:" + BatchDim.ToString() + ";Shape:" +get_shape_descriptiom()+";";
+            return "Tensor->" +"BatchDim:" + BatchDim.ToString() + ";Shape:" +get_shape_description()+";";
         }
 
-        private string get_shape_descriptiom()
+        private string get_shape_description()
         {
             string output_string = "";
             foreach (var dim in Shape)

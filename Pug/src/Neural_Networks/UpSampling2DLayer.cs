@@ -31,10 +31,10 @@ namespace Pug.Neural_Networks
         public IInitializer KernelInitializer { get; set; }
         public IInitializer BiasInitializer { get; set; }
 
-        public UpSampling2DLayer(Guid parent, List<Layer> upstream_layyers = null)
+        public UpSampling2DLayer(Guid parent, List<Layer> upstream_layers = null)
         {
             Parent = parent;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)

@@ -20,7 +20,7 @@ namespace Pug.Neural_Networks
     /// Randomly zeroes a fraction of the parent's outputs during training. Its constructor sets no
     /// activation or initializer.
     /// </summary>
-    public class DropuotLayer : Layer
+    public class DropoutLayer : Layer
     {
         public static string LayerName { get { return "Dropout"; } }
         public override string Name { get { return LayerName; } }
@@ -33,13 +33,13 @@ namespace Pug.Neural_Networks
         public IInitializer KernelInitializer { get; set; }
         public IInitializer BiasInitializer { get; set; }
 
-        public DropuotLayer(Guid parent, double rate, List<Layer> upstream_layyers = null)
+        public DropoutLayer(Guid parent, double rate, List<Layer> upstream_layers = null)
         {
             Parent = parent;
             // Rate is the fraction dropped, from 0 up to but not including 1. A rate of 0.25
             // zeroes about a quarter of the values.
             Rate = (float)rate;
-            UpstreamLayers= upstream_layyers;
+            UpstreamLayers= upstream_layers;
             id = Guid.NewGuid();
         }
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
