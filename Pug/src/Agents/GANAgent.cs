@@ -279,7 +279,7 @@ namespace Pug.Agents
                 var index = np.random.randint(0, (int)x_train.shape[0], batch_size, TF_DataType.TF_INT32);
                 var real_samples = x_train[index];
 
-                Tensor loss_fake_on_zeros, d_loss, binary_crossentropy_fake, binary_crossentropy_real;
+                Tensor g_loss, d_loss, binary_crossentropy_fake, binary_crossentropy_real;
                 float real_loss_, fake_loss_, d_loss_, g_loss_;
                 using (var tape = tf.GradientTape(persistent: true, watch_accessed_variables: true))
                 {
@@ -297,7 +297,7 @@ namespace Pug.Agents
                     binary_crossentropy_fake = BinaryCrossentropy(out_fake, tf.zeros_like(out_fake));
 
                     //Between the tree results og the loss the last one measures how good the generator is at fooling the discriminator by deducing the loss calculated with ones.
-                    loss_fake_on_zeros = BinaryCrossentropy(out_fake, tf.ones_like(out_fake));
+                    g_loss = BinaryCrossentropy(out_fake, tf.ones_like(out_fake));
 
                     //The two calculated losses are added together.
                     d_loss = binary_crossentropy_real + binary_crossentropy_fake;
@@ -306,15 +306,15 @@ namespace Pug.Agents
                     var d_grads = tape.gradient(d_loss, Discriminator.Model.trainable_variables);
                     Discriminator.Optimizer.apply_gradients(zip(d_grads, Discriminator.Model.trainable_variables.Select(x => x as ResourceVariable)));
 
-                    //With the loss_fake_on_zeros the generator can calculate the gradient that lets it fool the discriminator.
-                    var gen_grads = tape.gradient(loss_fake_on_zeros, Generator.Model.trainable_variables);
+                    //With the g_loss the generator can calculate the gradient that lets it fool the discriminator.
+                    var gen_grads = tape.gradient(g_loss, Generator.Model.trainable_variables);
                     Generator.Optimizer.apply_gradients(zip(gen_grads, Generator.Model.trainable_variables.Select(x => x as ResourceVariable)));
                 }
 
                 real_loss_ = (float)tf.reduce_mean(binary_crossentropy_real).numpy();
                 fake_loss_ = (float)tf.reduce_mean(binary_crossentropy_fake).numpy();
                 d_loss_ = (float)tf.reduce_mean(d_loss).numpy();
-                g_loss_ = (float)tf.reduce_mean(loss_fake_on_zeros).numpy();
+                g_loss_ = (float)tf.reduce_mean(g_loss).numpy();
                 print($"Step {epoch + 1} - Discriminator Loss: {d_loss_} (Real: {real_loss_} + Fake: {fake_loss_}) Generator Loss: {g_loss_}");
 
                 loss_generator.Add(g_loss_);
@@ -339,12 +339,12 @@ namespace Pug.Agents
 
         private Tensor BinaryCrossentropy(Tensor x, Tensor y)
         {
-            var cast = tf.cast(tf.reduce_prod(tf.shape(x)), TF_DataType.TF_FLOAT);
+            var count = tf.cast(tf.reduce_prod(tf.shape(x)), TF_DataType.TF_FLOAT);
             x = tf.clip_by_value(x, 0.000001f, 1 - 0.000001f, "ClipByValue");
 
             //The following line of code is equal to bce(x,y) = -1 / N * (y*log(x) + (1-y)*log(1-x)).
             var tensor = y * tf.log(x) + (1-y) * tf.log(1 - x);
-            return -1f / cast * tf.reduce_sum(tensor);
+            return -1f / count * tf.reduce_sum(tensor);
         }
         
 

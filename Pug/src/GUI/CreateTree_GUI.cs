@@ -50,10 +50,10 @@ namespace Pug.GUI
         /// to store data in output parameters.</param>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            string my_string = "";
-            if (!License.CheckExpirationDate(this.OnPingDocument().FilePath, out my_string))
+            string msg = "";
+            if (!License.CheckExpirationDate(this.OnPingDocument().FilePath, out msg))
             {
-                this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, my_string);
+                this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, msg);
                 return;
             }
 
@@ -67,9 +67,9 @@ namespace Pug.GUI
 
             if (reset)
             {
-                Node my_node = new Node(new List<int>(), null);
-                _mcts = new Tree(my_node, _number_of_simulations, _sequence_independent);
-                _mcts.CurrentNode = my_node;
+                Node root = new Node(new List<int>(), null);
+                _mcts = new Tree(root, _number_of_simulations, _sequence_independent);
+                _mcts.CurrentNode = root;
                 return;
             }
             DA.SetData(0, _mcts);

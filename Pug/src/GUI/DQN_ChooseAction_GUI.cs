@@ -40,21 +40,21 @@ namespace Pug.GUI
             double epsilon = 0.0;
 
             // create agent object
-            GH_Pug gH_Pug = new GH_Pug();
-            DA.GetData(0, ref gH_Pug);
-            var agent = (DQNAgent)gH_Pug.Value;
+            GH_Pug agent_pug = new GH_Pug();
+            DA.GetData(0, ref agent_pug);
+            var agent = (DQNAgent)agent_pug.Value;
 
             // create state object
-            GH_Pug state = new GH_Pug();
+            GH_Pug state_pug = new GH_Pug();
 
             int action = 0;
             // The non-short-circuit & runs every GetData call even when there is no agent. With an
             // agent but a missing state or ε, the action stays 0 and 0 is output.
-            if (agent != null & DA.GetData(1, ref state) & DA.GetData(2, ref epsilon))
+            if (agent != null & DA.GetData(1, ref state_pug) & DA.GetData(2, ref epsilon))
             {
                 // The State value must hold a Tensor, or this cast throws.
-                NDArray state_list = ((Tensor)state.Value).Array;
-                action = agent.GetAction(state_list, epsilon);
+                NDArray state = ((Tensor)state_pug.Value).Array;
+                action = agent.GetAction(state, epsilon);
             }
             else if (agent == null)
                 return;

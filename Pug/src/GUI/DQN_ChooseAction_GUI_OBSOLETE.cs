@@ -53,9 +53,9 @@ namespace Pug.GUI
 
             if (agent != null & DA.GetDataList(1, state_list) & DA.GetData(2, ref epsilon))
             {
-                float[] state_arr_js = state_list.Select(x => (float)x).ToArray();
+                float[] state_values = state_list.Select(x => (float)x).ToArray();
 
-                action = agent.GetAction(state_arr_js, epsilon);
+                action = agent.GetAction(state_values, epsilon);
             }
 
             DA.SetData(0, agent);

@@ -102,12 +102,12 @@ namespace Pug.GUI
             int input = 0;
             int output = 0;
 
-            GH_Pug gH_Pug = new GH_Pug();
+            GH_Pug ann_pug = new GH_Pug();
             // An explicit ANN takes precedence over the size inputs. When no ANN is connected,
             // both Input and Output are required.
-            if (DA.GetData(4, ref gH_Pug))
+            if (DA.GetData(4, ref ann_pug))
             {
-                var ann = (ANN)gH_Pug.Value;
+                var ann = (ANN)ann_pug.Value;
 
                 msg = "";
                 if (!DQNAgent.CheckANN(ann, null, out msg))
@@ -126,9 +126,9 @@ namespace Pug.GUI
             // appears on the next solve where Reset is false.
             if (reset)
             {
-                if (DA.GetData(4, ref gH_Pug))
+                if (DA.GetData(4, ref ann_pug))
                 {
-                    var ann = (ANN)gH_Pug.Value;
+                    var ann = (ANN)ann_pug.Value;
                     dqn_agent = new DQNAgent(ann);
                 }
                 else if (DA.GetData(1, ref input) && DA.GetData(2, ref output))

@@ -120,13 +120,13 @@ namespace Pug.GUI
         protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
         {
             // Agent
-            GH_Pug gH_Pug = new GH_Pug();
-            DA.GetData(0, ref gH_Pug);
+            GH_Pug agent_pug = new GH_Pug();
+            DA.GetData(0, ref agent_pug);
 
-            if (!DA.GetData(0, ref gH_Pug))
+            if (!DA.GetData(0, ref agent_pug))
                 return;
 
-            var agent = (DQNAgent)gH_Pug.Value;
+            var agent = (DQNAgent)agent_pug.Value;
 
             if (agent == null)
                 return;
@@ -150,9 +150,9 @@ namespace Pug.GUI
                 int updateTarget = 25;
                 DA.GetData(14, ref updateTarget);
 
-                double dsct = 0.99;
-                DA.GetData(12, ref dsct);
-                agent.Discount = dsct;
+                double discount = 0.99;
+                DA.GetData(12, ref discount);
+                agent.Discount = discount;
 
                 agent.UpdateTargetEvery = updateTarget;
                 agent.ReplayMemory = new ReplayMemory(minSize, maxSize, batchSize);
@@ -162,11 +162,11 @@ namespace Pug.GUI
                 return;
 
             // State Tensor
-            GH_Pug gH_Pug1 = new GH_Pug();
-            if (!DA.GetData(1, ref gH_Pug1))
+            GH_Pug state_pug = new GH_Pug();
+            if (!DA.GetData(1, ref state_pug))
                 return;
 
-            var state_list = (Tensor)gH_Pug1.Value;
+            var state = (Tensor)state_pug.Value;
 
             // Action
             int action = 0;
@@ -174,11 +174,11 @@ namespace Pug.GUI
                 return;
 
             // New State Tensor
-            GH_Pug gH_Pug2 = new GH_Pug();
-            if (!DA.GetData(3, ref gH_Pug2))
+            GH_Pug new_state_pug = new GH_Pug();
+            if (!DA.GetData(3, ref new_state_pug))
                 return;
 
-            var new_state_list = (Tensor)gH_Pug2.Value;
+            var new_state = (Tensor)new_state_pug.Value;
 
             // Reward
             double reward = 0;
@@ -193,7 +193,7 @@ namespace Pug.GUI
             var msg = "";
             // The state is checked against the agent's model network before anything is stored, so
             // a mismatched state never enters the memory.
-            if (!DQNAgent.CheckANN(agent.ModelNetwork, state_list, out msg))
+            if (!DQNAgent.CheckANN(agent.ModelNetwork, state, out msg))
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, msg);
                 return;
@@ -201,15 +201,15 @@ namespace Pug.GUI
 
             // Both states must share a shape, for example [4] and [4]. A mismatch stops the solve
             // before anything is stored.
-            if (!state_list.Shape.SequenceEqual(new_state_list.Shape))
+            if (!state.Shape.SequenceEqual(new_state.Shape))
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "State Tensor and New State Tensor have different shapes!");
                 return;
             }
 
             Transition transition = new Transition(
-                state_list.Array, 
-                new_state_list.Array, 
+                state.Array, 
+                new_state.Array, 
                 action, 
                 reward, 
                 done);

@@ -223,16 +223,16 @@ namespace Pug.GUI
 
             if (agent != null && agent.New)
             {
-                int min = 100;
-                DA.GetData(10, ref min);
+                int batch = 100;
+                DA.GetData(10, ref batch);
 
-                int batch = 20;
-                DA.GetData(11, ref batch);
+                int min = 20;
+                DA.GetData(11, ref min);
 
                 int max = 10000;
                 DA.GetData(12, ref max);
 
-                agent.ReplayMemory = new ReplayMemory_OLD(batch, max, min);
+                agent.ReplayMemory = new ReplayMemory_OLD(min, max, batch);
                 agent.New = false;
             }
             else if (agent==null||agent.ReplayMemory==null)
@@ -248,8 +248,8 @@ namespace Pug.GUI
             int action = 0; 
             if (!DA.GetData(2, ref action)) return;            
             // new state
-            List<double> states_ = new List<double>();
-            if (!DA.GetDataList(3, states_)) return;
+            List<double> new_states = new List<double>();
+            if (!DA.GetDataList(3, new_states)) return;
 
             double reward = 0; 
             if (!DA.GetData(4, ref reward)) return;
@@ -258,12 +258,12 @@ namespace Pug.GUI
             if (!DA.GetData(5, ref done)) return;
 
             float[] state_values = states.Select(x => (float)x).ToArray();
-            float[] state_values_ = states_.Select(x => (float)x).ToArray();
+            float[] new_state_values = new_states.Select(x => (float)x).ToArray();
 
             // Update Replay Memory
             Transition_OLD t = new Transition_OLD(
                 current_state: state_values,
-                new_state: state_values_,
+                new_state: new_state_values,
                 action: action,
                 reward: reward,
                 done: done);
@@ -273,9 +273,9 @@ namespace Pug.GUI
             DA.GetData(6, ref train);
             if (train && done)
             {
-                double dis = 0.99;
-                DA.GetData(13, ref dis);
-                agent.Discount = dis;
+                double discount = 0.99;
+                DA.GetData(13, ref discount);
+                agent.Discount = discount;
 
                 double lr = 0.01;
                 if (DA.GetData(14, ref lr))

@@ -41,10 +41,10 @@ namespace Pug.GUI
         protected override void SolveInstance(IGH_DataAccess DA)
         {
 
-            GH_Pug gH_Pug = new GH_Pug();
-            if (!DA.GetData(0, ref gH_Pug)) return;
-            if (gH_Pug == null) return;
-            Agent agent = gH_Pug.Value as Agent;
+            GH_Pug agent_pug = new GH_Pug();
+            if (!DA.GetData(0, ref agent_pug)) return;
+            if (agent_pug == null) return;
+            Agent agent = agent_pug.Value as Agent;
             if (agent==null)
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Input agent is null.");

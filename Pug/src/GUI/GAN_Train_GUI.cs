@@ -196,7 +196,7 @@ namespace Pug.GUI
                 {
                     agent.ResetModel();
 
-                    bool stocha_train = false;
+                    bool keep_all_models = false;
 
                     int batch = 64;
                     DA.GetData(5, ref batch);
@@ -209,7 +209,7 @@ namespace Pug.GUI
                         loss_generator = new List<double>();
                         loss_discriminator = new List<double>();
 
-                        agent.Train(inputs.Array, ref loss_generator, ref loss_discriminator, batch, epoch, stocha_train);
+                        agent.Train(inputs.Array, ref loss_generator, ref loss_discriminator, batch, epoch, keep_all_models);
                     }
 
 

@@ -29,11 +29,11 @@ namespace Pug.GUI
 
         public override void registerEvaluationUnits(EvaluationUnitManager mngr)
         {
-            EvaluationUnit unit3d = new EvaluationUnit(name(), display_name(), "Classification.");
-            unit3d.Icon = Resources.SL_Classification;    //another option is set a specific icon for the contextMenu; 16x16 pixels
+            EvaluationUnit unit = new EvaluationUnit(name(), display_name(), "Classification.");
+            unit.Icon = Resources.SL_Classification;    //another option is set a specific icon for the contextMenu; 16x16 pixels
 
-            mngr.RegisterUnit(unit3d);
-            Setup(unit3d);
+            mngr.RegisterUnit(unit);
+            Setup(unit);
         }
 
         public override void OnComponentLoaded()

@@ -34,16 +34,16 @@ namespace Pug.GUI
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             string message = "";
-            GH_Pug gH_Pug = new GH_Pug();
+            GH_Pug tensor_pug = new GH_Pug();
             int batch = 0;
-            if (!DA.GetData(0, ref gH_Pug) || !(gH_Pug.Value is Tensor))
+            if (!DA.GetData(0, ref tensor_pug) || !(tensor_pug.Value is Tensor))
             {
                 message += "Input tensor is null. ";
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, message);
                 return;
             }
 
-            Tensor tensor = gH_Pug.Value as Tensor;
+            Tensor tensor = tensor_pug.Value as Tensor;
             int tensorSize = tensor.GetSize();
             if (tensor.Type == typeof(float))
             {

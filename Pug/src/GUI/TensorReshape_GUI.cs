@@ -28,15 +28,15 @@ namespace Pug.GUI
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             string message = "";
-            GH_Pug gH_Pug = new GH_Pug();
-            if (!DA.GetData(0, ref gH_Pug))
+            GH_Pug tensor_pug = new GH_Pug();
+            if (!DA.GetData(0, ref tensor_pug))
             {
                 message += "Input tensor is null. ";
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, message);
                 return;
             }
 
-            Tensor tensor = new Tensor((Tensor)gH_Pug.Value);
+            Tensor tensor = new Tensor((Tensor)tensor_pug.Value);
             List<int> shape = new List<int>();
             if (!DA.GetDataList(1, shape))
             {

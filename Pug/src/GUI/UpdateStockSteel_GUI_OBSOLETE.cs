@@ -19,11 +19,11 @@ namespace Pug.GUI
 
         public override void registerEvaluationUnits(EvaluationUnitManager mngr)
         {
-            EvaluationUnit unit3d = new EvaluationUnit(name(), display_name(), "Valid Elements.");
-            unit3d.Icon = Resources.Plugin_Symbols_222_18;    //another option is set a specific icon for the contextMenu; 16x16 pixels
+            EvaluationUnit unit = new EvaluationUnit(name(), display_name(), "Valid Elements.");
+            unit.Icon = Resources.Plugin_Symbols_222_18;    //another option is set a specific icon for the contextMenu; 16x16 pixels
 
-            mngr.RegisterUnit(unit3d);
-            Setup(unit3d);
+            mngr.RegisterUnit(unit);
+            Setup(unit);
         }
 
         public override void OnComponentLoaded()

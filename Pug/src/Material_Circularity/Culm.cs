@@ -62,19 +62,19 @@ namespace Pug.Material_Circularity
                 }
             }
 
-            List<int> temp_list = new List<int>();
+            List<int> offsets = new List<int>();
             for (int i = 0; i < this.Nodes.Count; i++)
             {
-                temp_list.AddRange(Enumerable.Range(
+                offsets.AddRange(Enumerable.Range(
                     target_space[1, i].T1,
                     target_space[1, i].T2 - target_space[1, i].T1));
-                temp_list.AddRange(Enumerable.Range(
+                offsets.AddRange(Enumerable.Range(
                     target_space[0, i].T1,
                     target_space[0, i].T2 - target_space[0, i].T1 + 1));
             }
-            temp_list.Sort();
+            offsets.Sort();
 
-            foreach (int t in temp_list.Where(t => t <= this.Length - member.S[member.S.Count - 1]).ToList())
+            foreach (int t in offsets.Where(t => t <= this.Length - member.S[member.S.Count - 1]).ToList())
             {
                 if (Enumerable.Range(0, member.S.Count)
                     .Select(i => Contained(member.S[i] + t,

@@ -76,16 +76,16 @@ namespace Pug.Material_Circularity
             else
             {
                 var tlist = Culms[CurrentCulm].Check(Members[CurrentMember]);
-                var temp_list = tlist.Select(x => x.Key).ToList();
+                var offsets = tlist.Select(x => x.Key).ToList();
                 var split_list = tlist.Select(x => x.Value).ToList();
 
-                if (temp_list.Count > 0 && this.Move < MaxMoves && MembersFound[CurrentCulm, CurrentMember] == 0)
+                if (offsets.Count > 0 && this.Move < MaxMoves && MembersFound[CurrentCulm, CurrentMember] == 0)
                 {
                     done = false;
                     // The maximum split is the cut nearest an end; ties take the first.
                     int index = split_list.IndexOf(split_list.Max());
                     // TSplit holds the chosen start offset, not the split value.
-                    this.TSplit = temp_list[index];
+                    this.TSplit = offsets[index];
                     results = this.extend_current_state(new List<int>() { CurrentMember, CurrentCulm });
                     done = false;
                 }

@@ -8,10 +8,10 @@ namespace Pug.Utilities
 {
     public class Helper
 	{
-		public static NDArray numSharpNDArray_to_sciSharpNDArray(NumSharp.NDArray numSharp_input_o)
+		public static NDArray numSharpNDArray_to_sciSharpNDArray(NumSharp.NDArray numSharp_input)
 		{
 
-            List<double> data = numSharpNDArray_to_list(numSharp_input_o);
+            List<double> data = numSharpNDArray_to_list(numSharp_input);
             
             return new NDArray(data.Select(d => (float)d).ToArray());
 		}
@@ -40,12 +40,12 @@ namespace Pug.Utilities
 		{
 		}
 
-        private List<double> NDArray_to_list(NDArray numSharp_input)
+        private List<double> NDArray_to_list(NDArray input)
         {
             List<double> state_array = new List<double>();
-            for (int i = 0; i <= (int)numSharp_input.size - 1; i++)
+            for (int i = 0; i <= (int)input.size - 1; i++)
             {
-                double d = string_to_float(numSharp_input[i].ToString());
+                double d = string_to_float(input[i].ToString());
                 state_array.Add(d);
             }
 
