@@ -185,9 +185,7 @@ namespace Pug.Agents
 
         public List<double> Train(NDArray x_train, NDArray y_train, int batch_size = 64, int epochs = 2, float validation_split = 0.2f)
         {
-            NDArray y = null;
-            
-            y = y_train.reshape(y_train.dims[0]);
+            NDArray y = y_train.reshape(y_train.dims[0]);
             
             List<double> losses = new List<double>();
             NeuralNetwork.Model.fit(x_train, y, ref losses, batch_size, epochs, 1, validation_split:validation_split);

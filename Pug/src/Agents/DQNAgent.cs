@@ -116,7 +116,7 @@ namespace Pug.Agents
             {
                 if (ModelNetwork.ImplicitNetwork)
                     state = state.reshape((1, observation_size));
-                action_next = (int)np.argmax(((Tensor)ModelNetwork.Model.Apply(state)).numpy()[new int[1] { 0 }]);
+                action_next = (int)np.argmax(ModelNetwork.Model.Apply(state).numpy()[new int[1] { 0 }]);
             }
 
             return action_next;
@@ -183,10 +183,10 @@ namespace Pug.Agents
                 return;
 
             var current_states_x = np.concatenate(minibatch.Select(x => x.CurrentState).ToArray(), 0);
-            var current_qs_list_y = ((Tensor)ModelNetwork.Model.Apply(current_states_x)).numpy();
+            var current_qs_list_y = ModelNetwork.Model.Apply(current_states_x).numpy();
 
             var new_current_states_x = np.concatenate(minibatch.Select(x => x.NewState).ToArray(), 0);
-            var future_qs_list_y = ((Tensor)TargetNetwork.Model.Apply(new_current_states_x)).numpy();
+            var future_qs_list_y = TargetNetwork.Model.Apply(new_current_states_x).numpy();
 
             for (int index = 0; index < minibatch.Length; index++)
             {

@@ -15,7 +15,7 @@ using static Tensorflow.KerasApi;
 
 namespace Pug.Agents
 {
-    class DQNAgent_OLD : global::Pug.Utilities.IGrassPug
+    class DQNAgent_OLD : IGrassPug
     {
 
 
@@ -154,7 +154,7 @@ namespace Pug.Agents
                 //If not final state get max value of available actions
                 if (!minibatch[i].Done)
                 {
-                    var max_future_q = global::Pug.Utilities.HelperLibrary.Max(future_q_list[i]);
+                    var max_future_q = HelperLibrary.Max(future_q_list[i]);
                     new_q = (float)(minibatch[i].Reward + Discount * max_future_q);
                 }
 

@@ -353,7 +353,7 @@ namespace Pug.Agents
             int number_to_generate = 5 * 5;
             var random_values = np.random.normal(0, 1, new Shape(number_to_generate, LatentDim));
             random_values = random_values.astype(np.float32);
-            return ((Tensor)Generator.Model.predict(random_values)).numpy();
+            return Generator.Model.predict(random_values).numpy();
 
         }
 
@@ -362,7 +362,7 @@ namespace Pug.Agents
             NDArray x_input = input_tensor.Array;
             x_input = x_input.reshape((input_tensor.BatchDim, input_tensor.GetSize()));
 
-            return ((Tensor)TrainedGeneratorModels[step].Apply(x_input)).numpy();
+            return TrainedGeneratorModels[step].Apply(x_input).numpy();
         }
 
         public override void Save(string path)

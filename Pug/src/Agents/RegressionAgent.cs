@@ -14,7 +14,7 @@ namespace Pug.Agents
         /// <summary>
         /// Neural network to be used as Agent's approximator
         /// </summary>
-        public global::Pug.Neural_Networks.ANN NeuralNetwork { get; set; }
+        public Neural_Networks.ANN NeuralNetwork { get; set; }
 
         /// <summary>
         /// Input size
@@ -36,7 +36,7 @@ namespace Pug.Agents
         /// </summary>
         public RegressionAgent() : base()
         {
-            global::Pug.Utilities.GHWriter.Activate = true;
+            Utilities.GHWriter.Activate = true;
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace Pug.Agents
             return true; 
         }
 
-        public static bool CheckANN(global::Pug.Neural_Networks.ANN ann, Neural_Networks.Tensor input_tensor, out string msg)
+        public static bool CheckANN(Neural_Networks.ANN ann, Neural_Networks.Tensor input_tensor, out string msg)
         {
             msg = "";
 
@@ -211,8 +211,7 @@ namespace Pug.Agents
         public List<double> Train(NDArray x_train, NDArray y_train, 
             int batch_size = 64, int epochs = 2, float validation_split = 0.2f)
         {
-            NDArray y_train_reshaped = null;
-            y_train_reshaped = y_train.reshape((y_train.dims[0], 1));
+            NDArray y_train_reshaped = y_train.reshape((y_train.dims[0], 1));
             List<double> metrics = new List<double>();
 
             NeuralNetwork.Model.fit(x_train, y_train_reshaped, ref metrics,

@@ -63,16 +63,12 @@ namespace Pug.GUI
 
             var (new_state, reward, done, _) = my_env.Step(action);
 
-            var newstate_NDArray = new_state;
-            var rew_float = reward;
-            bool done_bool = done;
-
-            List<double> new_state_list = numSharpNDArray_to_list(newstate_NDArray);
+            List<double> new_state_list = numSharpNDArray_to_list(new_state);
 
             DA.SetData(0, my_env);
             DA.SetDataList(1, new_state_list);
-            DA.SetData(2, rew_float);
-            DA.SetData(3, done_bool);
+            DA.SetData(2, reward);
+            DA.SetData(3, done);
         }
         List<double> numSharpNDArray_to_list(NDArray numSharp_input)
         {

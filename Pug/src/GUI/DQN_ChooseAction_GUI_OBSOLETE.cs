@@ -70,7 +70,7 @@ namespace Pug.GUI
         {
             get
             {
-                return global::Pug.Properties.Resources.Plugin_Symbols_222_3;
+                return Properties.Resources.Plugin_Symbols_222_3;
             }
         }
 

@@ -121,8 +121,6 @@ namespace Pug.GUI
         {
             // Agent
             GH_Pug agent_pug = new GH_Pug();
-            DA.GetData(0, ref agent_pug);
-
             if (!DA.GetData(0, ref agent_pug))
                 return;
 

@@ -217,7 +217,6 @@ namespace Pug.GUI
         protected override void SolveInstance(IGH_DataAccess DA, EvaluationUnit unit)
         {
             GH_Pug pug = new GH_Pug();
-            DA.GetData(0, ref pug);
             if (!DA.GetData(0, ref pug)) return;
             DQNAgent_OLD agent = pug.Value as DQNAgent_OLD;
 

@@ -71,8 +71,8 @@ namespace Pug.GUI
                     
                     if (anns[i].Layers[j].trainable_variables.Count==2)
                     {
-                        weights.AppendRange((anns[i].Layers[j].trainable_variables[0].numpy() as Tensorflow.Tensor).ToArray<float>().Select(x => new GH_Number((double)x)));
-                        bias.AppendRange((anns[i].Layers[j].trainable_variables[1].numpy() as Tensorflow.Tensor).ToArray<float>().Select(x => new GH_Number((double)x)));
+                        weights.AppendRange(anns[i].Layers[j].trainable_variables[0].numpy().ToArray<float>().Select(x => new GH_Number(x)));
+                        bias.AppendRange(anns[i].Layers[j].trainable_variables[1].numpy().ToArray<float>().Select(x => new GH_Number(x)));
                     }
                 }
             }

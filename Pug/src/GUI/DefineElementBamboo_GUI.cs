@@ -10,7 +10,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class DefineElementBamboo_GUI : global::Pug.UIWidgets.SubComponent
+    public class DefineElementBamboo_GUI : SubComponent
     {
         public override string name()
         {

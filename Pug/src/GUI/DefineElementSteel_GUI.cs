@@ -11,7 +11,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class DefineElementSteel_GUI : global::Pug.UIWidgets.SubComponent
+    public class DefineElementSteel_GUI : SubComponent
     {
         public override string name()
         {

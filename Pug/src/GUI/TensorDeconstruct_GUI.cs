@@ -79,7 +79,7 @@ namespace Pug.GUI
             else if (tensor.Type == typeof(byte))
             {
                 GH_Structure<GH_Integer> data = new GH_Structure<GH_Integer>();
-                var allValues = ((byte[])tensor.Array.reshape(tensorSize * tensor.BatchDim).ToByteArray()).ToList();
+                var allValues = tensor.Array.reshape(tensorSize * tensor.BatchDim).ToByteArray().ToList();
                 if (!DA.GetData(1, ref batch))
                 {
                     for (int i = 0; i < tensor.BatchDim; i++)
@@ -90,7 +90,7 @@ namespace Pug.GUI
 
                         var values = allValues.GetRange(tensorSize * (i), tensorSize).ToList();
 
-                        data.AppendRange(values.Select(x => new GH_Integer((int)x)));
+                        data.AppendRange(values.Select(x => new GH_Integer(x)));
                     }
 
                     DA.SetDataTree(0, data);
@@ -104,7 +104,7 @@ namespace Pug.GUI
                         return;
                     }
 
-                    DA.SetDataList(0, allValues.GetRange(tensorSize * (batch), tensorSize).ToArray().Select(x => new GH_Integer((int)x)));
+                    DA.SetDataList(0, allValues.GetRange(tensorSize * (batch), tensorSize).ToArray().Select(x => new GH_Integer(x)));
                 }
             }
 

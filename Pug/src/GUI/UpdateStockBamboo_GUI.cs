@@ -13,7 +13,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class UpdateStockBamboo_GUI : global::Pug.UIWidgets.SubComponent
+    public class UpdateStockBamboo_GUI : SubComponent
     {
         public override string name()
         {

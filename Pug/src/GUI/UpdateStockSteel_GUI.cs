@@ -13,10 +13,8 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class UpdateStockSteel_GUI : global::Pug.UIWidgets.SubComponent
+    public class UpdateStockSteel_GUI : SubComponent
     {
-        private readonly object Runtimemessage;
-
         public override string name()
         {
             return "Steel";

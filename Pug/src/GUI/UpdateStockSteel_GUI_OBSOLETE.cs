@@ -31,8 +31,6 @@ namespace Pug.GUI
 
         }
 
-        private readonly object Runtimemessage;
-
         protected void Setup(EvaluationUnit unit)
         {
             //Inputs

@@ -9,7 +9,7 @@ using Grasshopper.Kernel.Types;
 using Pug.Material_Circularity;
 namespace Pug.GUI
 {
-    public class UpdateStock_GUI : global::Pug.UIWidgets.GH_SwitcherComponent
+    public class UpdateStock_GUI : UIWidgets.GH_SwitcherComponent
     {
         public override string UnitMenuName
         {
@@ -18,7 +18,7 @@ namespace Pug.GUI
 
         protected override string DefaultEvaluationUnit => subcomponents_[0].name();
 
-        List<global::Pug.UIWidgets.SubComponent> subcomponents_ = new List<global::Pug.UIWidgets.SubComponent>();
+        List<UIWidgets.SubComponent> subcomponents_ = new List<UIWidgets.SubComponent>();
 
         public UpdateStock_GUI() : base("Update Stock", "Update",
                 "Update stock by using a certain element for the provided structural member.",
@@ -42,7 +42,7 @@ namespace Pug.GUI
 
         }
 
-        protected override void RegisterEvaluationUnits(global::Pug.UIWidgets.EvaluationUnitManager mngr)
+        protected override void RegisterEvaluationUnits(UIWidgets.EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new UpdateStockSteel_GUI());
             subcomponents_.Add(new UpdateStockBamboo_GUI());
@@ -53,11 +53,11 @@ namespace Pug.GUI
             }
         }
 
-        protected override void SolveInstance(IGH_DataAccess DA, global::Pug.UIWidgets.EvaluationUnit unit)
+        protected override void SolveInstance(IGH_DataAccess DA, UIWidgets.EvaluationUnit unit)
         {
             if (unit != null)
             {
-                foreach (global::Pug.UIWidgets.SubComponent c in subcomponents_)
+                foreach (UIWidgets.SubComponent c in subcomponents_)
                 {
                     if (unit.Name.Equals(c.name()))
                     {

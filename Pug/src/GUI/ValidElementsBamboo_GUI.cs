@@ -12,7 +12,7 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class ValidElementsBamboo_GUI : global::Pug.UIWidgets.SubComponent
+    public class ValidElementsBamboo_GUI : SubComponent
     {
         public override string name()
         {

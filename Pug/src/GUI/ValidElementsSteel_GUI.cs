@@ -14,10 +14,8 @@ using Pug.Utilities;
 
 namespace Pug.GUI
 {
-    public class ValidElementsSteel_GUI : global::Pug.UIWidgets.SubComponent
+    public class ValidElementsSteel_GUI : SubComponent
     {
-        private readonly object Runtimemessage;
-
         public override string name()
         {
             return "Steel";

@@ -8,7 +8,7 @@ using Pug.Material_Circularity;
 
 namespace Pug.GUI
 {
-    public class ValidElements_GUI : global::Pug.UIWidgets.GH_SwitcherComponent
+    public class ValidElements_GUI : UIWidgets.GH_SwitcherComponent
     {
         public override string UnitMenuName
         {
@@ -17,7 +17,7 @@ namespace Pug.GUI
 
         protected override string DefaultEvaluationUnit => subcomponents_[0].name();
 
-        List<global::Pug.UIWidgets.SubComponent> subcomponents_ = new List<global::Pug.UIWidgets.SubComponent>();
+        List<UIWidgets.SubComponent> subcomponents_ = new List<UIWidgets.SubComponent>();
 
         public ValidElements_GUI() : base("Valid Elements", "Valid",
                 "Get valid elements for a certain part of the structure.",
@@ -41,7 +41,7 @@ namespace Pug.GUI
 
         }
 
-        protected override void RegisterEvaluationUnits(global::Pug.UIWidgets.EvaluationUnitManager mngr)
+        protected override void RegisterEvaluationUnits(UIWidgets.EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new ValidElementsSteel_GUI());
             subcomponents_.Add(new ValidElementsBamboo_GUI());
@@ -52,11 +52,11 @@ namespace Pug.GUI
             }
         }
 
-        protected override void SolveInstance(IGH_DataAccess DA, global::Pug.UIWidgets.EvaluationUnit unit)
+        protected override void SolveInstance(IGH_DataAccess DA, UIWidgets.EvaluationUnit unit)
         {
             if (unit != null)
             {
-                foreach (global::Pug.UIWidgets.SubComponent c in subcomponents_)
+                foreach (UIWidgets.SubComponent c in subcomponents_)
                 {
                     if (unit.Name.Equals(c.name()))
                     {

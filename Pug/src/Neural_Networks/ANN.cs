@@ -80,10 +80,7 @@ namespace Pug.Neural_Networks
         /// </summary>
         public void CopyWeights(ANN other)
         {
-            var g = new Pug();
-            Guid id = g.Id;
-
-            var path = Path.GetDirectoryName(Grasshopper.Instances.ComponentServer.FindAssembly(id).Location) + @"\temp_weights.hd5";
+            var path = Path.GetDirectoryName(Grasshopper.Instances.ComponentServer.FindAssembly(new Pug().Id).Location) + @"\temp_weights.hd5";
             if (other.Model == null)return;
 
             try
@@ -149,8 +146,7 @@ namespace Pug.Neural_Networks
                 outputs.Add(tensors[output_index]);
             }
             // Create Keras model object
-            var kmodel = Tensorflow.KerasApi.keras.Model(inputs, outputs, name);
-            Model = kmodel;
+            Model = Tensorflow.KerasApi.keras.Model(inputs, outputs, name);
         }
 
         public void CompileModel(Tensorflow.Keras.Losses.ILossFunc loss, string[] metrics)

@@ -41,7 +41,7 @@ namespace Pug.Neural_Networks
 
             // -1 normalizes over the last axis, which holds the channels for channels-last data.
             // 0.001f is the epsilon added to the variance.
-            return (Tensorflow.Tensor)keras.layers.BatchNormalization(-1, Momentum, 0.001f, true, true, null, null, null,  null, true, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.BatchNormalization(-1, Momentum, 0.001f, true, true, null, null, null,  null, true, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

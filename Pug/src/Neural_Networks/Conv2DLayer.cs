@@ -62,7 +62,7 @@ namespace Pug.Neural_Networks
             // With "valid" padding each side becomes (in - kernel) / stride + 1, rounded down, so
             // 28 with kernel 3 and stride 1 gives 26. "same" gives in / stride rounded up, which
             // here is 28.
-            return (Tensorflow.Tensor)keras.layers.Conv2D(Filters, KernelSize == null? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null,1, Activation, true, KernelInitializer,BiasInitializer, null, null,null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.Conv2D(Filters, KernelSize == null? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null,1, Activation, true, KernelInitializer,BiasInitializer, null, null,null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

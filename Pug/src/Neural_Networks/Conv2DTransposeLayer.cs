@@ -62,7 +62,7 @@ namespace Pug.Neural_Networks
 
             // With "valid" padding each side grows to (in - 1) * stride + kernel, so 7 with kernel
             // 3 and stride 2 gives 15. "same" gives in * stride, which here is 14.
-            return (Tensorflow.Tensor)keras.layers.Conv2DTranspose(Filters, KernelSize == null ? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null, Activation, false, KernelInitializer, BiasInitializer, null, null, null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.Conv2DTranspose(Filters, KernelSize == null ? null : KernelSize.ToArray(), Strides == null ? null : Strides.ToArray(), Padding, null, null, Activation, false, KernelInitializer, BiasInitializer, null, null, null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

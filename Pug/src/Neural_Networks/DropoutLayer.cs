@@ -45,7 +45,7 @@ namespace Pug.Neural_Networks
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
-            return (Tensorflow.Tensor)keras.layers.Dropout(Rate, null, null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.Dropout(Rate, null, null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

@@ -39,7 +39,7 @@ namespace Pug.Neural_Networks
 
             // A null data format takes the library default. A 7x7x64 input becomes 3136 values per
             // sample, and the batch dimension is kept.
-            return (Tensorflow.Tensor)keras.layers.Flatten(null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.Flatten(null, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

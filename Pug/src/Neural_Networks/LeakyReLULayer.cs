@@ -41,7 +41,7 @@ namespace Pug.Neural_Networks
         public override Tensorflow.Tensor ToKeras(List<Tensorflow.Tensor> tensors, List<Layer> layers, ref Dictionary<string,int> layer_indexes)
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
-            return (Tensorflow.Tensor)keras.layers.LeakyReLU(Alpha, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.LeakyReLU(Alpha, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

@@ -36,7 +36,7 @@ namespace Pug.Neural_Networks
         {
             int parentIndex = layers.FindIndex(x => x.ID == Parent);
 
-            return (Tensorflow.Tensor)keras.layers.Reshape(TargetShape, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.Reshape(TargetShape, GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

@@ -58,11 +58,11 @@ namespace Pug.Neural_Networks
                 Shape.Add(1);
             }
             // Any other dtype leaves Type null, which makes TotalCount return 0.
-            if ((TF_DataType)array.dtype == TF_DataType.TF_FLOAT)
+            if (array.dtype == TF_DataType.TF_FLOAT)
             {
                 Type = typeof(float);
             }
-            else if ((TF_DataType)array.dtype == TF_DataType.TF_UINT8)
+            else if (array.dtype == TF_DataType.TF_UINT8)
             {
                 Type = typeof(byte);
             }

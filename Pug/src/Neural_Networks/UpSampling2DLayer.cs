@@ -43,7 +43,7 @@ namespace Pug.Neural_Networks
             // A null size leaves the library's default factor. "nearest" copies each value into
             // its block instead of interpolating. The parent's tensor must already exist at
             // parentIndex.
-            return (Tensorflow.Tensor)keras.layers.UpSampling2D(null, null, "nearest", this.GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
+            return keras.layers.UpSampling2D(null, null, "nearest", this.GenerateName(ref layer_indexes)).Apply(tensors[parentIndex]);
         }
         public override string ToString()
         {

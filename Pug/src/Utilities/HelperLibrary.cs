@@ -54,8 +54,7 @@ namespace Pug.Utilities
             int i = 0;
             foreach (NDArray e in array)
             {
-                float val = (float)e;
-                v[i] = val;
+                v[i] = (float)e;
                 i++;
             }
 
