@@ -37,7 +37,7 @@ namespace Pug.GUI
         protected override void RegisterEvaluationUnits(EvaluationUnitManager mngr)
         {
             subcomponents_.Add(new TensorOperationsAddition_GUI());
-            subcomponents_.Add(new TensorOperationsSubstraction_GUI());
+            subcomponents_.Add(new TensorOperationsSubtraction_GUI());
             subcomponents_.Add(new TensorOperationsMultiplication_GUI());
             subcomponents_.Add(new TensorOperationsDivision_GUI());
 
