@@ -18,7 +18,7 @@ namespace Pug.Tests
             return model;
         }
 
-        /// <summary>A GAN Agent, run with batch 8 and 3 epochs on 16 images of side x side, with the generator and discriminator.</summary>
+        /// <summary>A GAN Agent, run with batch 8 and 3 epochs on 16 images of side x side, with a small convolutional generator and discriminator.</summary>
         static GAN_Train_GUI Gan(Definition d, int side, string path = null, int dense = 1024, int[] disShape = null)
         {
             var x = d.Place(new TensorConstruct_GUI());
