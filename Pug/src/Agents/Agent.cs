@@ -18,6 +18,17 @@ namespace Pug.Agents
         /// </summary>
         public override abstract string ToString();
         public abstract Model[] GetNeuralNetworks();
+        /// <summary>
+        /// The weights file a Save writes: path itself when it ends in .hd5, else name.hd5 in the
+        /// folder path, which is created when missing.
+        /// </summary>
+        protected static string WeightsFile(string path, string name)
+        {
+            if (path.EndsWith(".hd5"))
+                return path;
+            System.IO.Directory.CreateDirectory(path);
+            return path + "\\" + name + ".hd5";
+        }
         protected Agent()
         {
 

@@ -203,15 +203,7 @@ namespace Pug.Agents
 
         public override void Save(string path)
         {
-            string file_path = "";
-            if (path.EndsWith(".hd5"))
-                file_path = path;
-            else
-            {
-                System.IO.Directory.CreateDirectory(path);
-                file_path = path+"\\"+ NeuralNetwork.Name+".hd5";
-            }
-            NeuralNetwork.Model.save_weights(file_path);
+            NeuralNetwork.Model.save_weights(WeightsFile(path, NeuralNetwork.Name));
         }
 
         public override void Load(string file_path)

@@ -86,16 +86,7 @@ namespace Pug.Agents
 
         public override void Save(string path)
         {
-            var file_path = "";
-            if(path.EndsWith(".hd5"))
-                file_path = path;
-            else
-            {
-                Directory.CreateDirectory(path);
-                file_path = path + "\\" + ModelNetwork.Name + ".hd5";
-            }
-
-            ModelNetwork.Model.save_weights(file_path);
+            ModelNetwork.Model.save_weights(WeightsFile(path, ModelNetwork.Name));
         }
 
         public override void Load(string file_path)

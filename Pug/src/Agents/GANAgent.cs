@@ -367,14 +367,7 @@ namespace Pug.Agents
 
         public override void Save(string path)
         {
-            var file_path = "";
-            if (path.EndsWith(".hd5"))
-                file_path = path;
-            else
-            {
-                Directory.CreateDirectory(path);
-                file_path = path + "\\" + Generator.Model.Name + ".hd5";
-            }
+            var file_path = WeightsFile(path, Generator.Model.Name);
 
             if (TrainedGeneratorModels.Length == 1)
             {
