@@ -56,9 +56,7 @@ namespace Pug.Agents
 
             ModelNetwork = CreateModel(input_size, hidden_sizes, output_size);
             TargetNetwork = CreateModel(input_size, hidden_sizes, output_size);
-            string weight_path = Path.GetDirectoryName(Instances.ComponentServer.FindAssembly(new Pug().Id).Location) + "\\" + ModelName + "_weights";
-            ModelNetwork.save_weights(weight_path);
-            TargetNetwork.load_weights(weight_path);
+            UpdateTargetNetwork();
 
             Guid = Guid.NewGuid();
         }
@@ -178,27 +176,35 @@ namespace Pug.Agents
             //Update weights of target network
             if (target_update_counter >= UpdateTargetEvery)
             {
-                var id = new Pug().Id;
-                string dll_location = System.IO.Path.GetDirectoryName(Instances.ComponentServer.FindAssembly(id).Location);
-
-                string weight_path = dll_location + "\\" + ModelName + "_weights";
-
-                try
-                {
-                    ModelNetwork.save_weights(weight_path);
-                }
-
-                catch (Exception)
-                {
-                    throw;
-                }
-                
-
-                TargetNetwork.load_weights(weight_path);
+                UpdateTargetNetwork();
                 target_update_counter = 0;
 
             }
           
+        }
+
+        /// <summary>
+        /// Hands the model's weights to the target network through a weights file beside the plug-in.
+        /// </summary>
+        void UpdateTargetNetwork()
+        {
+            var id = new Pug().Id;
+            string dll_location = System.IO.Path.GetDirectoryName(Instances.ComponentServer.FindAssembly(id).Location);
+
+            string weight_path = dll_location + "\\" + ModelName + "_weights";
+
+            try
+            {
+                ModelNetwork.save_weights(weight_path);
+            }
+
+            catch (Exception)
+            {
+                throw;
+            }
+            
+
+            TargetNetwork.load_weights(weight_path);
         }
     }
 
